@@ -1,0 +1,13 @@
+using System;
+using Microsoft.UI.Xaml.Data;
+
+namespace scenter2.Converters
+{
+    public class BoolToOpenConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, string language) =>
+            value is bool b && b ? "Open" : "Closed";
+
+        public object ConvertBack(object value, Type targetType, object parameter, string language) => false;
+    }
+}

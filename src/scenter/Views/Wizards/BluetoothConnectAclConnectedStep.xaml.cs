@@ -1,0 +1,12 @@
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+
+namespace scenter2.Views.Wizards;
+
+public sealed partial class BluetoothConnectAclConnectedStep : UserControl
+{
+    public BluetoothConnectAclConnectedStep()
+    {
+        InitializeComponent();
+    }
+}

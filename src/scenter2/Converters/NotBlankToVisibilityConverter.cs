@@ -1,0 +1,17 @@
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Data;
+
+namespace scenter2.Converters
+{
+    public sealed class NotBlankToVisibilityConverter : IValueConverter
+    {
+        public object Convert(object value, Type t, object p, string lang)
+        {
+            if (value is not string s || string.IsNullOrWhiteSpace(s)) return Visibility.Collapsed;
+            return Visibility.Visible;
+        }
+
+        public object ConvertBack(object value, Type t, object p, string lang)
+            => throw new NotSupportedException();
+    }
+}

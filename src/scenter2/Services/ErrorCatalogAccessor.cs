@@ -1,0 +1,19 @@
+using scenter2.Models.Errors;
+
+
+namespace scenter2.Services
+{
+    public sealed class ErrorCatalogAccessor : IErrorCatalogAccessor
+    {
+        private volatile ErrorCatalog _current =
+            new(sourceTitle: "(empty)", generatedOn: System.DateTimeOffset.MinValue, items: new System.Collections.Generic.List<ErrorInfo>());
+
+        public ErrorCatalog Current => _current;
+
+        public void Set(ErrorCatalog catalog)
+        {
+            if (catalog is null) throw new System.ArgumentNullException(nameof(catalog));
+            _current = catalog;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace scenter2.ViewModels
+{
+    public delegate RightBlockBluetoothViewModel RightBlockBluetoothFactory(ProductViewModel product);
+}

@@ -1,0 +1,11 @@
+using Microsoft.UI.Xaml.Controls;
+
+namespace scenter2.Views.Blocks;
+
+public sealed partial class RightBlockBluetoothGattServer : UserControl
+{
+    public RightBlockBluetoothGattServer()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,18 @@
+namespace scenter2.Views.Blocks;
+using Microsoft.UI.Xaml.Controls;
+using scenter2.Shared.Enums;
+using scenter2.ViewModels;
+using scenter2.ViewModels.NetworkTabs;
+
+public sealed partial class RightBlockMqttConnection
+{
+    public RightBlockMqttConnection()
+    {
+        InitializeComponent();
+        DataContextChanged += RightBlockMqttConnection_DataContextChanged;
+    }
+
+    private void RightBlockMqttConnection_DataContextChanged(Microsoft.UI.Xaml.FrameworkElement sender, Microsoft.UI.Xaml.DataContextChangedEventArgs args)
+    {
+    }
+}

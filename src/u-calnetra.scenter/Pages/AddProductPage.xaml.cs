@@ -1,0 +1,15 @@
+using Microsoft.UI.Xaml.Controls;
+using scenter2.ViewModels;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace scenter2.Pages;
+
+public sealed partial class AddProductPage : Page
+{
+    public AddProductPage()
+    {
+        InitializeComponent();
+
+        this.DataContext = App.Services.GetRequiredService<ProductConfigurationViewModel>();
+    }
+}
