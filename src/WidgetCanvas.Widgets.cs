@@ -8,7 +8,6 @@ using scenter2.ViewModels;
 using WinRT.Interop;
 using scenter2.Views.Widgets;
 using System.Collections.Generic;
-using scenter2.Utils;
 using Windows.UI.Popups;
 
 namespace scenter2.Views;

@@ -83,7 +83,7 @@ public sealed partial class BluetoothGattLocalServiceItemViewModel : ObservableO
 
         await Feature.AddCharacteristicAsync(
             uuid:           NewUUID,
-            properties:     GattCharacteristicProperties.Broadcast | GattCharacteristicProperties.PropertyRead | GattCharacteristicProperties.PropertyWrite,
+            properties:     GattCharacteristicProperties.Broadcast | GattCharacteristicProperties.Read | GattCharacteristicProperties.Write,
             securityRead:   GattSecurityLevel.Unauthenticated,
             securityWrite:  GattSecurityLevel.Unauthenticated,
             defaultValue:   HexHelper.HexStringToBytes("AA"),

@@ -126,14 +126,14 @@ public sealed partial class DebugLogWidgetViewModel : WidgetBaseViewModel, IDisp
         if (!m.Success)
         {
             // Unstructured: show raw, no dev_ts, keep simple
-            return new LogLine("RX", raw, ts, kind: "rx");
+            return new LogLine("RX", raw, ts, Kind: "rx");
         }
 
         var lvl = m.Groups["lvl"].Value[0];
         var cat = m.Groups["cat"].Value;              // category (caller)
         var msg = m.Groups["msg"].Value;
 
-        return new LogLine("RX", msg, ts, kind: "rx")
+        return new LogLine("RX", msg, ts, Kind: "rx")
         {
             DeviceTimestamp = m.Groups["devts"].Value, // e.g., "13:51:59.564"
             Category = cat,                             // e.g., "BLE       "

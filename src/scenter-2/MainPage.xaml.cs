@@ -153,7 +153,7 @@ namespace scenter2
             workspaceVm.PropertyChanged += (_, args) =>
             {
                 if (args.PropertyName == nameof(WorkspaceViewModel.Workspace) ||
-                    args.PropertyName == nameof(WorkspaceViewModel.Workspace) + "." + nameof(WorkspaceModel.Label))
+                    args.PropertyName == nameof(WorkspaceViewModel.Workspace) + "." + nameof(Models.Workspace.Label))
                 {
                     if (_workspaceItems.TryGetValue(workspaceVm.Workspace.Id, out var item))
                     {

@@ -54,7 +54,7 @@ public partial class WorkspaceManagerViewModel : ObservableObject
 
 		Workspaces.CollectionChanged += OnWorkspacesChanged;
 
-		_autosave = new DebouncedSaver(ct => SaveSnapshotAsync(ct), delayMs: 300);
+		_autosave = new DebouncedSaver(ct => SaveSnapshotAsync(ct), milliseconds: 300);
 	}
 
 	public async Task InitializeAsync()

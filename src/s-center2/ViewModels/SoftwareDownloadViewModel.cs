@@ -8,7 +8,6 @@ using Windows.Storage;
 using scenter2.Enums;
 using scenter2.Features;
 using scenter2.Helpers;
-using scenter2.Models.Devices;
 using scenter2.Services;
 
 namespace scenter2.ViewModels
@@ -76,15 +75,15 @@ namespace scenter2.ViewModels
         {
             _dispatcher.Enqueue(() =>
             {
-                if (e.PropertyName == nameof(scenter2.Models.Devices.Flasher.Progress) ||
-                    e.PropertyName == nameof(scenter2.Models.Devices.Flasher.ProgressPercent) ||
-                    e.PropertyName == nameof(scenter2.Models.Devices.Flasher.ProgressPercentInt))
+                if (e.PropertyName == nameof(scenter2.Controllers.FlashingManager.Progress) ||
+                    e.PropertyName == nameof(scenter2.Controllers.FlashingManager.ProgressPercent) ||
+                    e.PropertyName == nameof(scenter2.Controllers.FlashingManager.ProgressPercentInt))
                 {
                     OnPropertyChanged(nameof(Progress));
                     OnPropertyChanged(nameof(ProgressPercent));
                     OnPropertyChanged(nameof(ProgressPercentInt));
                 }
-                else if (e.PropertyName == nameof(scenter2.Models.Devices.Flasher.FlashingState))
+                else if (e.PropertyName == nameof(scenter2.Controllers.FlashingManager.FlashingState))
                 {
                     OnPropertyChanged(nameof(FlashingState));
                     OnPropertyChanged(nameof(IsFlashing));
@@ -189,7 +188,7 @@ namespace scenter2.ViewModels
                         await Product.ConnectAndInitializeAsync();
                     }
                     await Product.LoadDeviceInfoAsync();
-                    await Product.ManualCheckAsync(silentRun: true);
+                    await Product.ManualCheckAsync(force: true);
                 }
             }
             catch (Exception ex)

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Threading.Tasks;
-using scenter2.Controls;
 using scenter2.Enums;
 using scenter2.Services;
 using System.ComponentModel;

@@ -37,7 +37,7 @@ namespace scenter2.ViewModels {
 
                 ClearStatus();
 
-            }, "Scanning for Bluetooth devices…", showSpinner: true);
+            }, "Scanning for Bluetooth devices…", clearStatusOnFinish: true);
         }
 
         public override void Dispose()

@@ -4,7 +4,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace scenter.Services
+namespace scenter2.Services
 {
     /// <summary>
     /// Coalesces a burst of change notifications (e.g. many property sets while the user

@@ -14,9 +14,7 @@ using scenter2.Features;
 using scenter2.Helpers;
 using scenter2.Messages;
 using scenter2.Models;
-using scenter2.Models.Dto;
 using scenter2.Models.Github;
-using scenter2.Models.Interop;
 using scenter2.Models.Persistence;
 using scenter2.Services;
 using scenter2.ViewModels;
@@ -193,10 +191,10 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
             owner: "u-calnetra",
             repo: "u-connectXpress",
             branch: "main",
-            productFilter: _product.GithubProductName,
+            productName: _product.GithubProductName,
             getCurrentVersion: () => CurrentFirmwareVersion,
-            loadEtag: () => store.GetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName)),
-            saveEtag: (et) => store.SetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName), et)
+            loadEtagAsync: () => store.GetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName)),
+            persistEtagAsync: (et) => store.SetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName), et)
         );
 
         _updateMonitor.UpdateDetected += OnUpdateDetected;
@@ -239,7 +237,7 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
                 $"{info.Product} → v{info.AvailableVersion}",
                 NoticeSeverity.Info,
                 ActionText: "Download & flash",
-                ActionCommand: DownloadAndFlashCommand));
+                Action: DownloadAndFlashCommand));
         });
     }
     private async Task DownloadAndFlashAsync()
@@ -334,7 +332,7 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
             "Device disconnected",
             e.Message,
             NoticeSeverity.Warning,
-            DedupeKey: "serial/disconnect"));
+            Code: "serial/disconnect"));
     }
     private void OnFirmwareUpdateStatusChanged(object? s, PropertyChangedEventArgs e)
     {

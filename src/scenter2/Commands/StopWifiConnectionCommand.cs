@@ -1,7 +1,6 @@
 using System.Windows;
 using scenter2.Helpers;
 using scenter2.Models;
-using XmodemProtocolNET;
 
 namespace scenter2.Commands;
 

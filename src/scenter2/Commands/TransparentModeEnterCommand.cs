@@ -1,5 +1,4 @@
 using System.Windows;
-using XmodemProtocolNET;
 
 namespace scenter2.Commands;
 

@@ -1,5 +1,4 @@
 using System.Windows;
-using XmodemProtocolNET;
 using System.Text;
 using scenter2.Commands;
 

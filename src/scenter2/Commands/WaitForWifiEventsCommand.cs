@@ -1,6 +1,5 @@
 using System.Windows;
 using scenter2.Models;
-using XmodemProtocolNET;
 
 namespace scenter2.Commands;
 

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Data;
-using scenter2.Domain.State;
 using scenter2.Features;
 using scenter2.Services;
 using System;

@@ -95,7 +95,7 @@ namespace scenter2.Controllers
                     ownerProduct,
                     ownerFlasher,
                     PortMode.RawExclusive,
-                    suspendAsync: async () =>
+                    onYield: async () =>
                     {
                         await _scm.SuspendAsync();
                         await ((LeasedSerialPortShim)_scmPortShim).ReleaseAsync();
@@ -177,7 +177,7 @@ namespace scenter2.Controllers
                     {
                         await _registry.EndTransferAsync(
                             token,
-                            resumeAsync: async () =>
+                            onReacquired: async () =>
                             {
                                 // reopen TX shim with same owner
                                 await ((LeasedSerialPortShim)_scmPortShim).AcquireAsync(ownerProduct, PortMode.CommandMode, ct);

@@ -6,7 +6,6 @@ using scenter2.Controllers;
 using scenter2.Features;
 using scenter2.Foundation;
 using scenter2.Services;
-using scenter2.Utility;
 using scenter2.ViewModels;
 using scenter2.Views.Controls;
 using System;
@@ -121,7 +120,7 @@ namespace scenter2.Classes
             }
             catch (Exception ex)
             {
-                return Result.Fail($"Failed opening {portName}.", stage: "connect/open", retryHint: "Check cable/power.", ex: ex);
+                return Result.Fail($"Failed opening {portName}.", code: "connect/open", hint: "Check cable/power.", exception: ex);
             }
         }
         public async Task CloseAsync()
@@ -280,7 +279,7 @@ namespace scenter2.Classes
             }
             catch (Exception ex)
             {
-                return Result.Fail("Failed change serial communication parameters.", stage: "connect/parameters", ex: ex);
+                return Result.Fail("Failed change serial communication parameters.", code: "connect/parameters", exception: ex);
             }
         }
 
@@ -302,7 +301,7 @@ namespace scenter2.Classes
             catch (Exception ex)
             {
                 return Result.Fail($"Failed switching COM port to {comPort}.",
-                    stage: "connect/port", retryHint: "Check selection.", ex: ex);
+                    code: "connect/port", hint: "Check selection.", exception: ex);
             }
         }
 

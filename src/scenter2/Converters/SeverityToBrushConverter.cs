@@ -10,7 +10,7 @@ namespace scenter2.Converters
     {
         public object Convert(object value, Type targetType, object parameter, string language)
         {
-            var sev = value is LogSeverity s ? s : LogSeverity.Raw;
+            var sev = value is LogSeverity s ? s : LogSeverity.Unknown;
             return sev switch
             {
                 LogSeverity.Debug => new SolidColorBrush(Colors.Yellow),

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using scenter2.Diagnostics;
 
 namespace scenter2.Script;
 

@@ -16,7 +16,7 @@ namespace scenter2.Services
             dialog.XamlRoot = xamlRoot;
             return await dialog.ShowAsync();
         }
-        public async Task<(bool ok, string value)> ShowEditStringAsync(
+        public async Task<(bool IsPrimaryButtonClicked, string Value)> ShowEditStringAsync(
             Microsoft.UI.Xaml.XamlRoot xamlRoot,
             string title,
             string initialValue = null,

@@ -29,7 +29,7 @@ namespace scenter2.Services
             var versionPath = $"{productFolder}/{version}";
 
             var resp = await _gh.ListDirectoryAsync(owner, repo, versionPath, branch, ct: ct);
-            var files = resp.entries;
+            var files = resp.Items;
             if (files == null || files.Count == 0) return null;
 
             // Choose main firmware: allowed asset, preferring .bin
@@ -100,7 +100,7 @@ namespace scenter2.Services
             var vresp = await _gh.ListDirectoryAsync(												   
                 owner, repo, versionPath, branch, null, ct);
 
-            var files = vresp.entries;  
+            var files = vresp.Items;  
             if (files == null || files.Count == 0) return null;
 
             assetSelector ??= name =>

@@ -1,4 +1,4 @@
-using CommunityToolkit.WinUI;
+using scenter2.Helpers;
 using Microsoft.UI.Dispatching;
 using System;
 using System.Threading.Tasks;

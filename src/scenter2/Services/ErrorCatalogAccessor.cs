@@ -6,7 +6,7 @@ namespace scenter2.Services
     public sealed class ErrorCatalogAccessor : IErrorCatalogAccessor
     {
         private volatile ErrorCatalog _current =
-            new(sourceTitle: "(empty)", generatedOn: System.DateTimeOffset.MinValue, items: new System.Collections.Generic.List<ErrorInfo>());
+            new(title: "(empty)", generatedOn: System.DateTimeOffset.MinValue, all: new System.Collections.Generic.List<ErrorInfo>());
 
         public ErrorCatalog Current => _current;
 

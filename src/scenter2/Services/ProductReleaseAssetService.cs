@@ -54,7 +54,7 @@ public sealed class ProductReleaseAssetService
         Directory.CreateDirectory(versionRoot);
 
         // --- 1) GitHub listing: version folder (bin + yaml)
-        var (versionFolder, _) = await _gh.ListDirectoryAsync(owner, repo, $"releases/{product}/{version}", branch);
+        var (versionFolder, _, _) = await _gh.ListDirectoryAsync(owner, repo, $"releases/{product}/{version}", branch);
         var files = versionFolder ?? new List<GitHubContentItem>();
 
         var bin = SelectFirmwareBin(files, product, version);
@@ -64,7 +64,7 @@ public sealed class ProductReleaseAssetService
             f.type == "file" && IsName(f.name, "error_codes.yaml", "error_codes.yml"));
 
         // --- 2) GitHub listing: product folder (changelog & maybe yaml duplicates)
-        var (productFolder, _) = await _gh.ListDirectoryAsync(owner, repo, $"releases/{product}", branch);
+        var (productFolder, _, _) = await _gh.ListDirectoryAsync(owner, repo, $"releases/{product}", branch);
         var productFiles = productFolder ?? new List<GitHubContentItem>();
 
         GitHubContentItem? changelog = null;

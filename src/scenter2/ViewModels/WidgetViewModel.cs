@@ -1,6 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Xaml.Media;
-using scenter;
 using System;
 using System.ComponentModel;
 using scenter2.Services;

@@ -4,7 +4,6 @@ using Microsoft.Extensions.DependencyInjection;
 using scenter2.Features;
 using scenter2.Models;
 using scenter2.Services;
-using scenter2.ViewModels.Widgets;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -237,7 +236,7 @@ namespace scenter2.ViewModels
                                                    serialInfo, capabilities, _requestSave);
 
             var userDefinedCommands = productVm.GetFeature<UserDefinedCommandsFeature>();
-            userDefinedCommands.AttachAutosave(_requestSave, immediate: true);
+            userDefinedCommands.AttachAutosave(_requestSave, flushPending: true);
             Products.Add(productVm);
             productVm.OwnerWorkspace = this;
 

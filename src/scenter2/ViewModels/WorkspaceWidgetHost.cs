@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using scenter2.ViewModels;
-using scenter2.ViewModels.Widgets;
 
 namespace scenter2.ViewModels;
 

@@ -91,16 +91,16 @@ namespace scenter2.Services
 					var pvm = pFactory.Create(
 							id: pd.Id,
 							labeledName: pd.LabeledName,
-							name: pd.Name,
+							deviceName: pd.Name,
 							githubProductName: pd.GithubProductName,
-							port: pd.PortName,
-							baud: pd.BaudRate,
+							portName: pd.PortName,
+							baudRate: pd.BaudRate,
 							dataBits: pd.DataBits,
 							parity: pd.Parity,
 							stopBits: pd.StopBits,
-							flow: pd.FlowControl,
-							serial: pd.SerialInfo,
-							caps: pd.Capabilities,
+							flowControl: pd.FlowControl,
+							serialInfo: pd.SerialInfo,
+							capabilities: pd.Capabilities,
 							requestSave: requestSave);
 
 					wvm.Products.Add(pvm);
@@ -109,15 +109,15 @@ namespace scenter2.Services
 					var feat = GetOrThrowUserCommandsFeature(pvm);
 
 					// wire autosave
-					feat.AttachAutosave(requestSave, initialCountsAsChange: true);
+					feat.AttachAutosave(requestSave, flushPending: true);
 
 					var list = (pd.UserCommands ?? [])
 						.Where(c => !string.IsNullOrWhiteSpace(c?.Command))
 						.Select(c => new UserDefinedCommand(
-								Name: c?.Name ?? "",
-								Command: c?.Command ?? "",
-								Description: c?.Description ?? "",
-								IsEnabled: c?.IsEnabled ?? true))
+								name: c?.Name ?? "",
+								command: c?.Command ?? "",
+								description: c?.Description ?? "",
+								isEnabled: c?.IsEnabled ?? true))
 						.ToList();
 
 					// IMPORTANT: do NOT go through add-path validation here

@@ -7,7 +7,6 @@ using scenter2.Enums;
 using scenter2.Helpers;
 using scenter2.Messages;
 using scenter2.Models;
-using scenter2.Models.Configurations;
 using scenter2.Pages;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;

@@ -1,8 +1,6 @@
 namespace scenter2.Views.Blocks;
 using Microsoft.UI.Xaml.Controls;
-using scenter2.Shared.Enums;
 using scenter2.ViewModels;
-using scenter2.ViewModels.NetworkTabs;
 
 public sealed partial class RightBlockMqttConnection
 {

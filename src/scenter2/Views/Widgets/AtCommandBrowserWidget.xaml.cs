@@ -28,13 +28,13 @@ public sealed partial class AtCommandBrowserWidget : UserControl
 
         // Rebuild the tree whenever VM.Groups changes
         if (DataContext is AtCommandBrowserWidgetViewModel vm && vm.Groups != null)
-            vm.Groups.CollectionChanged += OnGroupsChanged;
+            ((INotifyCollectionChanged)vm.Groups).CollectionChanged += OnGroupsChanged;
     }
 
     void OnUnloaded(object sender, RoutedEventArgs e)
     {
         if (DataContext is AtCommandBrowserWidgetViewModel vm && vm.Groups != null)
-            vm.Groups.CollectionChanged -= OnGroupsChanged;
+            ((INotifyCollectionChanged)vm.Groups).CollectionChanged -= OnGroupsChanged;
     }
 
     void OnGroupsChanged(object? sender, NotifyCollectionChangedEventArgs e) => BuildCommandTree();

@@ -4,13 +4,9 @@ using System.Threading.Tasks;
 using Windows.System;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.WinUI;
 using Microsoft.UI.Xaml;
 using scenter2.Coms;
-using scenter2.Coms.At.Cmd;
-using scenter2.Coms.Welranix.DariModem.Frames;
 using scenter2.Enums;
-using scenter2.Extensions;
 using scenter2.Services;
 using scenter2.Views.Controls;
 

@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using scenter2.Coms;
 using scenter2.Enums;
-using scenter2.Extensions;
 using scenter2.Views.Controls;
 using Windows.UI;
 using Microsoft.UI.Xaml;

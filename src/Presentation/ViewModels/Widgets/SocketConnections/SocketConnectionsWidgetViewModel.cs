@@ -49,7 +49,7 @@ public sealed partial class SocketConnectionsWidgetViewModel : WidgetViewModel
             Connections.Add(new SocketConnectionItemViewModel(session));
         }
 
-        _feature.Sessions.CollectionChanged += (_, e) =>
+        ((INotifyCollectionChanged)_feature.Sessions).CollectionChanged += (_, e) =>
         {
             if (e.Action == NotifyCollectionChangedAction.Add &&
                 e.NewItems != null)

@@ -26,7 +26,7 @@ namespace scenter2.Demo.Dice.Bridge
         ///
         /// 空集合 → no-op（ex. 還沒連任何骰子時）。
         /// </summary>
-        Task SendOrientBatchAsync(IEnumerable<(string channel, double pitch, double roll, double yaw)> items);
+        Task SendOrientBatchAsync(IEnumerable<(string key, double roll, double pitch, double yaw)> items);
 
         /// <summary>
         /// 切換控制模式。<paramref name="type"/> 目前支援 <c>"autorotate"</c> 與 <c>"normal"</c>。

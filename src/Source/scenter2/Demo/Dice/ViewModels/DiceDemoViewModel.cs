@@ -74,14 +74,14 @@ namespace scenter2.Demo.Dice.ViewModels
         [RelayCommand]
         private async Task StartBackgroundDiscovery()
         {
-            var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(activate: true, allowExtendedAds: true);
+            var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(enable: true, enableUrcs: true);
             await cmd.ExecuteAsync(_product!.Controller);
         }
 
         [RelayCommand]
         private async Task StopBackgroundDiscovery()
         {
-            var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(activate: false);
+            var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(enable: false);
             await cmd.ExecuteAsync(_product!.Controller);
         }
 

@@ -1,5 +1,4 @@
 using System.IO;
-using CommunityToolkit.WinUI.Extensions;
 using scenter2.Demo.Dice.Bridge;
 using Windows.UI.Core;
 using Microsoft.UI.Dispatching;
