@@ -222,7 +222,7 @@ namespace scenter2.Services
                     if (res.Any(l => l.Contains("OK")))
                         return true;
                 }
-                catch (TimeoutException) when (IsReconfiguringSerial)
+                catch (DeviceException) when (IsReconfiguringSerial)
                 {
                     // expected during transport changes
                 }

@@ -117,7 +117,7 @@ public sealed partial class CommunicationLogFeature : ProductFeatureBase, IDispo
         {
             description = "Something went wrong";
             var errCode = message.Split(":");
-            if (errCode.Length > 1 && _errorService.TryDescribe("AT", int.Parse(errCode[1].Trim()), out var title, out _))
+            if (errCode.Length > 1 && int.TryParse(errCode[1].Trim(), out var code) && _errorService.TryDescribe("AT", code, out var title, out _))
             {
                 description = title;
             }
