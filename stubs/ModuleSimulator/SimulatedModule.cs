@@ -68,6 +68,12 @@ public sealed partial class SimulatedModule : IDisposable
     {
         _port = new SerialPort(portName, 115200, Parity.None, 8, StopBits.One) { ReadTimeout = 200, WriteTimeout = 1000 };
         RegisterSystemCommands();
+        RegisterTransparentMode();
+        RegisterBluetoothCommands();
+        RegisterWifiCommands();
+        RegisterSocketCommands();
+        RegisterMqttCommands();
+        RegisterFirmwareCommands();
         Config = new(_defaults);
         _stored = new(_defaults);
     }
@@ -87,6 +93,16 @@ public sealed partial class SimulatedModule : IDisposable
         _reader?.Join(2000);
         try { _port.Close(); } catch (IOException) { }
     }
+
+    // The command groups, each in its own partial file.
+    partial void RegisterBluetoothCommands();
+    partial void RegisterWifiCommands();
+    partial void RegisterSocketCommands();
+    partial void RegisterMqttCommands();
+    partial void RegisterFirmwareCommands();
+
+    /// <summary>Set by the Wi-Fi group while the station is connected; sockets and MQTT need it.</summary>
+    public bool StationConnected { get; set; }
 
     /// <summary>A setting with its factory value; a command group calls this while it registers.</summary>
     private void Default(string key, string value) => _defaults[key] = value;
