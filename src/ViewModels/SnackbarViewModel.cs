@@ -30,7 +30,7 @@ namespace scenter2.ViewModels
         [ObservableProperty] private string snackbarActionText;
 
         // Command wired to that button
-        public IRelayCommand SnackbarActionCommand { get; private set; }
+        [ObservableProperty] private IRelayCommand snackbarActionCommand;
 
         // How long to stay open
         [ObservableProperty] private TimeSpan snackbarDuration = TimeSpan.FromSeconds(133);

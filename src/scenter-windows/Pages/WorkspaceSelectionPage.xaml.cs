@@ -19,6 +19,10 @@ public sealed partial class WorkspaceSelectionPage : Page
         string? folder = e.Parameter as string;
     }
 
+    // a clicked tile (new or existing workspace) goes to the VM; the tile's button only shows the label
+    private void WorkspaceSelection_ItemClick(object sender, ItemClickEventArgs e)
+        => ((WorkspaceSelectionViewModel)DataContext).ItemClickedCommand.Execute(e.ClickedItem);
+
     protected override void OnNavigatedFrom(NavigationEventArgs e)
     {
         (DataContext as IDisposable)?.Dispose();

@@ -1,4 +1,4 @@
-using Microsoft.UI.Dispatching;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace scenter2.Services
 {
@@ -8,15 +8,15 @@ namespace scenter2.Services
 		public static SnackbarService Instance => _instance.Value;
 
 		public event Action<string>? OnMessage;
-		private readonly DispatcherQueue _dispatcherQueue;
 		private SnackbarService()
 		{
-			_dispatcherQueue = DispatcherQueue.GetForCurrentThread();
 		}
 
+		// shown by the right side bar's snackbar (SnackbarViewModel listens to INotificationService and dispatches to the UI)
 		public void ShowMessage(string message)
 		{
-			_dispatcherQueue.TryEnqueue(() => OnMessage?.Invoke(message));
+			OnMessage?.Invoke(message);
+			App.Services.GetRequiredService<INotificationService>().Publish(new Notice(message, "", NoticeSeverity.Info));
 		}
 	}
 }

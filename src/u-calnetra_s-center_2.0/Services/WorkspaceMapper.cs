@@ -104,6 +104,7 @@ namespace scenter2.Services
 							requestSave: requestSave);
 
 					wvm.Products.Add(pvm);
+					pvm.OwnerWorkspace = wvm;
 
 					// --- User Commands (factory ensured the feature) ---
 					var feat = GetOrThrowUserCommandsFeature(pvm);
