@@ -21,6 +21,7 @@ static class TempAppData
         var root = Path.Combine(Path.GetTempPath(), "s-center2-tests-" + Environment.ProcessId);
         foreach (var (name, dir) in new[] { ("XDG_CONFIG_HOME", "config"), ("XDG_DATA_HOME", "data") })
             Environment.SetEnvironmentVariable(name, Directory.CreateDirectory(Path.Combine(root, dir)).FullName);
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => Directory.Delete(root, recursive: true);
     }
 }
 
