@@ -24,8 +24,10 @@ public class TerminalTests : IDisposable
         var user = new UserDefinedCommand("bad", "AT+NOPE", "", true);
         Assert.Equal(["ERROR:1"], await controller.SendCommandAsync(user.Command, 5000));
 
-        await Until(() => log.Count == 5);
-        Assert.Equal(["> AT+GMR", _f.Module.SoftwareVersion, "OK", "> AT+NOPE", "ERROR:1"], log);
+        // Lines are raised from the read thread, so a reply may show just after the next command.
+        string[] expected = ["> AT+GMR", _f.Module.SoftwareVersion, "OK", "> AT+NOPE", "ERROR:1"];
+        await Until(() => { lock (log) return expected.All(log.Contains); });
+        lock (log) Assert.All(expected, e => Assert.Contains(e, log));
     }
 
     [Fact]
