@@ -117,6 +117,7 @@ namespace scenter2
 
             // Debug log widget
             services.AddTransient<DebugLogWidgetViewModel>();
+            services.AddTransient<DebugLogConfigurationViewModel>();
 
             services.AddTransient(sp => new BluetoothWizardFactory(
                 (device, product) => ActivatorUtilities.CreateInstance<BluetoothConnectWizardViewModel>(

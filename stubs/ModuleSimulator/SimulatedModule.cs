@@ -74,6 +74,7 @@ public sealed partial class SimulatedModule : IDisposable
         RegisterSocketCommands();
         RegisterMqttCommands();
         RegisterFirmwareCommands();
+        RegisterBackgroundDiscovery();
         Config = new(_defaults);
         _stored = new(_defaults);
     }
@@ -100,6 +101,7 @@ public sealed partial class SimulatedModule : IDisposable
     partial void RegisterSocketCommands();
     partial void RegisterMqttCommands();
     partial void RegisterFirmwareCommands();
+    partial void RegisterBackgroundDiscovery();
 
     /// <summary>Set by the Wi-Fi group while the station is connected; sockets and MQTT need it.</summary>
     public bool StationConnected { get; set; }

@@ -39,6 +39,16 @@ public sealed class ModuleFixture : IDisposable
     /// <summary>Another pty pair with its own module stand-in (e.g. for a COM port change).</summary>
     public (SimulatedModule Module, string AppPort) AddModule()
     {
+        var (app, mod) = AddPtyPair();
+        var module = new SimulatedModule(mod);
+        module.Start();
+        _modules.Add(module);
+        return (module, app);
+    }
+
+    /// <summary>A socat pty pair: the app's end and the module's end (e.g. for a debug-log port).</summary>
+    public (string App, string Mod) AddPtyPair()
+    {
         var id = Guid.NewGuid().ToString("N")[..8];
         string app = $"/tmp/ttyS-APP-{id}", mod = $"/tmp/ttyS-MOD-{id}";
         var socat = Process.Start(new ProcessStartInfo("socat",
@@ -51,11 +61,7 @@ public sealed class ModuleFixture : IDisposable
             if (sw.ElapsedMilliseconds > 5000) throw new TimeoutException("socat did not create the pty pair.");
             Thread.Sleep(20);
         }
-
-        var module = new SimulatedModule(mod);
-        module.Start();
-        _modules.Add(module);
-        return (module, app);
+        return (app, mod);
     }
 
     /// <summary>A ProductController as DI builds it (the provider disposes it with the fixture).</summary>

@@ -10,6 +10,6 @@ public sealed partial class AddDebugLogPage : Page
     {
         InitializeComponent();
 
-        this.DataContext = App.Services.GetRequiredService<ProductConfigurationViewModel>();
+        this.DataContext = App.Services.GetRequiredService<DebugLogConfigurationViewModel>();
     }
 }

@@ -82,8 +82,7 @@ public partial class LeftSideBarViewModel : ObservableObject {
 
     [RelayCommand]
     public void OpenDebugWidget() {
-        App.Services.GetRequiredService<scenter2.Services.IWidgetLauncher>()
-            .ShowStandalone(scenter2.Enums.WidgetKind.DebugLog);
+        _messenger.Send(new NavigationMessage(typeof(AddDebugLogPage)));   // port and baud first; the page opens the widget
         IsToolsExpanded = false;
     }
 

@@ -90,13 +90,13 @@ public sealed partial class DebugLogWidget : UserControl
     // Populate each row with styled segments as elements are prepared
     private void LogRepeater_ElementPrepared(ItemsRepeater sender, ItemsRepeaterElementPreparedEventArgs args)
     {
-        if (args.Element is FrameworkElement fe && fe.DataContext is CommunicationLine line)
+        if (args.Element is FrameworkElement fe && fe.DataContext is LogLine line)
         {
             // Find the inner TextBlock we named in XAML
             var tb = FindDescendant<TextBlock>(fe, "SegmentTextBlock");
             if (tb != null)
             {
-                PopulateTextBlockFromSegments(tb, line);
+                tb.Text = RowText(line);
             }
         }
 
@@ -109,14 +109,18 @@ public sealed partial class DebugLogWidget : UserControl
     // Copy row to clipboard on double-click
     private void Row_DoubleTapped(object sender, DoubleTappedRoutedEventArgs e)
     {
-        if (sender is FrameworkElement fe && fe.DataContext is CommunicationLine line)
+        if (sender is FrameworkElement fe && fe.DataContext is LogLine line)
         {
-            var text = string.Concat(line.Segments.Select(s => s.Text));
+            var text = RowText(line);
             var pkg = new DataPackage();
             pkg.SetText(text);
             Clipboard.SetContent(pkg);
         }
     }
+
+    // One row: host time, device time, [level][category] (or direction), text
+    private static string RowText(LogLine l) => string.Join(" ", new[] { l.HostTimestampText, l.DeviceTimestamp ?? "",
+        l.Category is null ? l.Direction : $"[{l.Severity}][{l.Category.Trim()}]", l.Text }.Where(s => s.Length > 0));
 
     private void ScrollToBottomIfNeeded()
     {

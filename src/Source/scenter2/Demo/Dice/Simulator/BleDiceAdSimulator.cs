@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 namespace scenter2.Demo.Dice.Simulator
 {
     /// <summary>
-    /// Emits fake +UBTD lines carrying manufacturer data for die ids 0xD1/0xD2/0xD3.
+    /// Emits fake +UEBTBGD lines carrying manufacturer data for die ids 0xD1/0xD2/0xD3.
     /// Each die moves along roll/pitch/yaw sinusoids (0.35/0.46/0.52 Hz with phase offsets).
     /// </summary>
     public sealed class BleDiceAdSimulator : IAsyncDisposable
@@ -83,7 +83,7 @@ namespace scenter2.Demo.Dice.Simulator
 
                     var adv = BuildEulerAdvertisement(dieId, rollDeg, pitchDeg, yawDeg, CompanyId, Flags);
                     var hex = BytesToHex(adv);
-                    var line = "+UBTD:" + hex;
+                    var line = $"+UEBTBGD:C0DE0000{dieId:X2}00r,-50,\"Die-{dieId:X2}\",1,{hex}";
 
                     _lineSink(line);
                 }
@@ -106,10 +106,10 @@ namespace scenter2.Demo.Dice.Simulator
             var cidLo = (byte)(companyId & 0xFF);
             var cidHi = (byte)(companyId >> 8);
 
-            // Manufacturer Data TLV (type 0xFF): [company lo][company hi][dieId][rollLE][pitchLE][yawLE]
+            // Manufacturer Data TLV (type 0xFF): [company lo][company hi][rollLE][pitchLE][yawLE]; the die is told by its name
             var md = new byte[]
             {
-                0xFF, cidLo, cidHi, dieId,
+                0xFF, cidLo, cidHi,
                 (byte)(r & 0xFF), (byte)((r >> 8) & 0xFF),
                 (byte)(p & 0xFF), (byte)((p >> 8) & 0xFF),
                 (byte)(y & 0xFF), (byte)((y >> 8) & 0xFF)

@@ -137,13 +137,13 @@ namespace scenter2.Demo.Dice.ViewModels
 
                     if (singleName)
                     {
-                        _latest["cube0"] = (yawRad, pitchRad, rollRad);
-                        _latest["cube1"] = (yawRad, pitchRad, rollRad);
-                        _latest["cube2"] = (yawRad, pitchRad, rollRad);
+                        _latest["cube0"] = (rollRad, pitchRad, yawRad);
+                        _latest["cube1"] = (rollRad, pitchRad, yawRad);
+                        _latest["cube2"] = (rollRad, pitchRad, yawRad);
                     }
                     // Per-name update once several names have been seen
                     else if (_latest.ContainsKey(cube))
-                        _latest[cube] = (yawRad, pitchRad, rollRad);
+                        _latest[cube] = (rollRad, pitchRad, yawRad);
                 }
 
                 _ = ThrottledPushAsync();
