@@ -70,8 +70,8 @@ namespace scenter2.Helpers
             byte[] output = new byte[inputBytes.Length + 3];
 
             output[0] = 0x01;
-            output[1] = 0x00;
-            output[2] = 0x04;
+            output[1] = (byte)(inputBytes.Length >> 8);
+            output[2] = (byte)inputBytes.Length;
 
             Buffer.BlockCopy(inputBytes, 0, output, 3, inputBytes.Length);
 

@@ -153,6 +153,7 @@ public sealed partial class SimulatedModule : IDisposable
                     HandleLine(Encoding.UTF8.GetString([.. _line]));
                     _line.Clear();
                 }
+                else if (b == 0x01) BeginBinary();                 // binary data follows (BinaryTransfer.cs)
                 else if (b != '\n')
                 {
                     _line.Add(b);

@@ -86,12 +86,7 @@ public sealed class MqttConnectionFeature : ProductFeatureBase, IDisposable
 
     private void OnMqttConnected(MqttConnection conn)
     {
-        _dispatcher.Enqueue(() =>
-        {
-            Current = conn;
-            OnPropertyChanged(nameof(IsConnected));
-            OnPropertyChanged(nameof(RemoteAddress));
-        });
+        _dispatcher.Enqueue(() => SwapCurrent(conn));
     }
 
     private void OnMqttDisconnected(MqttConnection _)
@@ -123,6 +118,7 @@ public sealed class MqttConnectionFeature : ProductFeatureBase, IDisposable
         if (Current is INotifyPropertyChanged cur)
             cur.PropertyChanged += OnConnChanged;
 
+        OnPropertyChanged(nameof(Current));
         OnPropertyChanged(nameof(IsConnected));
         OnPropertyChanged(nameof(RemoteAddress));
     }
