@@ -33,6 +33,8 @@ public partial class AtCommandBrowserWidgetViewModel : WidgetViewModel
         Width = 600;
         Height = 700;
         Refilter();
+        // the manual usually loads after the widget opens: list its commands once they arrive
+        ((System.Collections.Specialized.INotifyCollectionChanged)_feature.CommandGroups).CollectionChanged += (_, _) => Refilter();
     }
 
     private void Refilter()
