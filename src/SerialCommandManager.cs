@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace scenter2.Services
 {
-    public partial class SerialCommandManager : ObservableObject, IDisposable
+    public partial class SerialCommandManager : ObservableObject, IDisposable, Script.ISerialCommandManager
     {
         /// <summary>
         /// Sometimes the AT command handler tries to do some weird shit to us when the connection
@@ -547,6 +547,10 @@ namespace scenter2.Services
             var bytes = Encoding.UTF8.GetBytes(command + "\r\n");
             return await SendCommandAsync(bytes, timeoutMs, cancellationToken);
         }
+
+        // The script feature's view of the line (ScriptFeature → AtCommandInstruction)
+        async Task<IReadOnlyList<string>> Script.ISerialCommandManager.SendCommandAsync(string command, int timeoutMs, CancellationToken ct)
+            => await SendCommandAsync(command, timeoutMs, ct);
 
         /// <summary>
         /// Sends a command to the port and await a response, or an UTF8 string. For now, all methods support this synchronous response testing. For binary data, we will later use the ReadBinaryAsync.

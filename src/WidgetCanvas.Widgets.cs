@@ -182,6 +182,7 @@ public partial class WidgetCanvas
         TerminalWidgetViewModel terminal => new TerminalWidget(terminal),
         UserDefinedCommandsWidgetViewModel userDefinedCommands => new UserDefinedCommandsWidget(userDefinedCommands),
         DebugLogWidgetViewModel debugLog => new DebugLogWidget(debugLog),
+        ScriptingWidgetViewModel scripting => new ScriptingWidget(scripting),
 
         _ => throw new NotSupportedException($"Widget type {vm.GetType().Name} is not supported.")
     };

@@ -102,6 +102,8 @@ namespace scenter2
             services.AddTransient<SocketConnectionsWidgetViewModel>();
             services.AddTransient<ProductConfigurationViewModel>();
             services.AddTransient<TerminalWidgetViewModel>();
+            services.AddTransient<ScriptingWidgetViewModel>();
+            services.AddSingleton<Script.IScriptTime, Script.ScriptTime>();
 
             // BT connect wizard
             services.AddTransient<BluetoothConnectWizardViewModel>();

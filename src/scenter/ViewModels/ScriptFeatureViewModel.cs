@@ -58,7 +58,8 @@ public partial class ScriptFeatureViewModel : ObservableObject
     {
         IsRunning = true;
         IsPaused = false;
-        await _feature.RunAsync();
+        try { await _feature.RunAsync(); }
+        catch (OperationCanceledException) { } // Stop
     }
 
     [RelayCommand]

@@ -818,12 +818,12 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
             var item = new ProductMenuItemViewModel()
             {
                 ItemType = MenuItemType.Command,
-                Label = "Scripting (coming soon)",
+                Label = "Scripting",
                 Glyph = "\uE9D5",
                 IconColor = Colors.WhiteSmoke,
                 Command = new RelayCommand<object>(_ => EnsureWidget(WidgetKind.Scripting)),
             };
-            item.SetIsEnabledEvaluator(() => false);
+            item.SetIsEnabledEvaluator(() => IsOpen);
             ProductMenuItems.Add(item);
         }
         {

@@ -46,6 +46,9 @@ namespace scenter2.Services
 						ActivatorUtilities.CreateInstance<UserDefinedCommandsWidgetViewModel>(_sp, product!, product!.GetFeature<Features.UserDefinedCommandsFeature>()),
 				WidgetKind.AtManual =>
 						ActivatorUtilities.CreateInstance<AtCommandBrowserWidgetViewModel>(_sp, product!, product!.GetFeature<Features.AtManualFeature>()),
+				WidgetKind.Scripting =>
+						ActivatorUtilities.CreateInstance<ScriptingWidgetViewModel>(_sp, product!, new ScriptFeatureViewModel(
+							ActivatorUtilities.CreateInstance<Script.ScriptFeature>(_sp, product!.Controller.Scm))),
 				_ => throw new NotSupportedException($"Unknown widget kind: {kind}")
 			};
 
