@@ -100,7 +100,7 @@ namespace scenter2.Controllers
 
             if (CurrentConnection == null)
             {
-                App.DispatcherQueue.TryEnqueue(async () =>
+                App.DispatcherQueue?.TryEnqueue(async () =>
                 {
                     var conn = new WifiConnection
                     {

@@ -15,8 +15,8 @@ public class WaitForWifiEventsCommand : IProductCommand<bool>
     
     public async Task<bool> ExecuteAsync(ProductController controller, CancellationToken cancellationToken = default)
     {
-        var linkUpTcs = new TaskCompletionSource<bool>();
-        var networkUpTcs = new TaskCompletionSource<bool>();
+        var linkUpTcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+        var networkUpTcs = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
 
         // handler that checks incoming messages for the events we are waiting for,
         // giving up after some time if we don't see them

@@ -9,7 +9,7 @@ public sealed class WifiScanFeature : ProductFeatureBase {
     public Task ScanAsync() => RunOperationAsync(async ct => {
         var list = await Product.Controller.WifiStationManager.ScanForStationsAsync(ct);
         Results.Clear();
-        var filterEmpty = AppSettingsViewModel.Instance.FilterEmptyNamesOnScanEnabled; foreach (var c in list) { if (filterEmpty && string.IsNullOrWhiteSpace(c.Ssid)) continue; Results.Add(c); }
+        var filterEmpty = AppSettingsViewModel.Instance.FilterEmptySSIDsOnScanEnabled; foreach (var c in list) { if (filterEmpty && string.IsNullOrWhiteSpace(c.Ssid)) continue; Results.Add(c); }
         ClearStatus();
     }, "Scanning for Wi-Fi access points…", true);
     public override void Dispose() => base.Dispose();

@@ -126,7 +126,7 @@ namespace scenter2.Controllers
         private void HandleWifiNetworkUp(string message)
         {
             // offload to main thread
-            App.DispatcherQueue.TryEnqueue(async () =>{
+            App.DispatcherQueue?.TryEnqueue(async () =>{
 
                 await LoadProductStatusAsync();
 
@@ -136,7 +136,7 @@ namespace scenter2.Controllers
         private void HandleWifiNetworkDown(string message)
         {
             // offload to main thread
-            App.DispatcherQueue.TryEnqueue(async () =>{
+            App.DispatcherQueue?.TryEnqueue(async () =>{
 
                 // Clear out the old values (could be different next time we receive them)
                 CurrentAccessPoint.IsActive = false;
@@ -161,7 +161,7 @@ namespace scenter2.Controllers
         private void HandleAccessPointStationAssociated(string message)
         {
             // offload to main thread
-            App.DispatcherQueue.TryEnqueue(async () =>{
+            App.DispatcherQueue?.TryEnqueue(async () =>{
                 string[] parts = message.Split(':');
                 if (parts.Length < 2) return;
 
@@ -173,7 +173,7 @@ namespace scenter2.Controllers
         private void HandleAccessPointStationDisassociated(string message)
         {
             // offload to main thread
-            App.DispatcherQueue.TryEnqueue(async () =>{
+            App.DispatcherQueue?.TryEnqueue(async () =>{
                 string[] parts = message.Split(':');
                 if (parts.Length < 2) return;
 
