@@ -501,17 +501,19 @@ namespace scenter2.Services
                     // 5000ms if guard sequence check is handled in mobile-chipset
                     await Task.Delay(5000);
                     await Task.Delay(1010);
+                    // Back to line mode before the guard sequence: the module's OK follows it after its guard time,
+                    // and only that OK counts, not one seen earlier
+                    lock (_urcLock) _recentUrcs.Clear();
+                    _isInTransparentMode = false;
+
                     // Send guard sequence
                     var plusSequence = Encoding.ASCII.GetBytes("+++");
                     _port.Write(plusSequence, 0, plusSequence.Length);
                     TransparentDataSent?.Invoke(plusSequence);
-                    await Task.Delay(1010);
 
                     _transparentSendBuffer.Clear();
 
-                    _isInTransparentMode = false;
-
-                    int timeoutMs = 2000;
+                    int timeoutMs = 1010 + 2000;
                     using var cts = new CancellationTokenSource(timeoutMs);
                     try
                     {
@@ -528,6 +530,7 @@ namespace scenter2.Services
 
                 _port.Write(data, 0, data.Length);
                 TransparentDataSent?.Invoke(data);
+                _transparentSendBuffer.Clear();      // written: not to be written again before a later +++
                 return true;
             }
             finally

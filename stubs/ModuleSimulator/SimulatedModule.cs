@@ -142,6 +142,7 @@ public sealed partial class SimulatedModule : IDisposable
 
             for (int i = 0; i < n; i++)
             {
+                if (buffer[i] == '\n' && i > 0 && buffer[i - 1] == '\r') continue;   // ends the command line before
                 if (RawReceiver is { } raw)
                 {
                     raw(buffer[i..n]);

@@ -40,7 +40,7 @@ public class SocketReadStringCommand : IProductCommand<string>
         var values = parts[1].Split(",");
         if (values.Length < 3) return false;
 
-        outVal = values[2];
+        outVal = values[2].Trim('"');
         return true;
     }
 }

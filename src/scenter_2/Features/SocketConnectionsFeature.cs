@@ -94,9 +94,8 @@ public sealed partial class SocketConnectionSession : ObservableObject, IDisposa
 
     public Task SendExitTransparentSequenceAsync()
     {
-        // To exit transparent mode, send the exit sequence ("+++")
-        byte[] exitSequence = System.Text.Encoding.ASCII.GetBytes("+++");
-        return _serial.SendTransparentRawAsync(exitSequence);
+        // To exit transparent mode, send the exit sequence ("+++") with its guard times and back to command mode
+        return _serial.ExitTransparentMode();
     }
 
     public Task SendTestDataAsync()

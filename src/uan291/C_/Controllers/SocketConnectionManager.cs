@@ -181,11 +181,6 @@ namespace scenter2.Controllers
                 HandleIncomingSocketDataEvent(message);
             }
 
-            if (message.StartsWith("+USORS:"))
-            {
-                HandleIncomingSocketData(message);
-            }
-
             if (message.StartsWith("+UESOC:"))
             {
                 // Socket connected
@@ -241,8 +236,8 @@ namespace scenter2.Controllers
             var result = await cmd.ExecuteAsync(_controller, cancellationToken);
             if (!result) return false;
 
-            UnregisterSocketHandle(socket);
-            SocketDisconnected?.Invoke(connection, socket);
+            if (UnregisterSocketHandle(socket) != null)   // else its +UESOCL has reported it already
+                SocketDisconnected?.Invoke(connection, socket);
             return true;
         }
 
@@ -369,7 +364,7 @@ namespace scenter2.Controllers
 
             int socketHandle = int.Parse(parts[1]);
             var connection = UnregisterSocketHandle(socketHandle);
-            SocketDisconnected?.Invoke(connection, socketHandle);
+            if (connection != null) SocketDisconnected?.Invoke(connection, socketHandle);   // null: DisconnectAsync reported it
         }
 
         private void HandleIncomingConnection(string message)

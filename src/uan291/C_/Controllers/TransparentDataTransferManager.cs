@@ -157,6 +157,7 @@ namespace scenter2.Controllers
             catch (OperationCanceledException) { }
             finally
             {
+                StatsReported?.Invoke(_ongoingTransferStats.Clone());   // the final counts
                 TransferCompleted?.Invoke();
             }
         }
