@@ -134,6 +134,7 @@ public sealed partial class SimulatedModule : IDisposable
     private void ReadLoop()
     {
         var buffer = new byte[4096];
+        bool afterCommand = false;                                  // the CR of a command line was the last byte
         while (_running)
         {
             int n;
@@ -144,7 +145,8 @@ public sealed partial class SimulatedModule : IDisposable
 
             for (int i = 0; i < n; i++)
             {
-                if (buffer[i] == '\n' && i > 0 && buffer[i - 1] == '\r') continue;   // ends the command line before
+                if (afterCommand && buffer[i] == '\n') { afterCommand = false; continue; }   // its CRLF's LF
+                afterCommand = false;
                 if (RawReceiver is { } raw)
                 {
                     raw(buffer[i..n]);
@@ -155,6 +157,7 @@ public sealed partial class SimulatedModule : IDisposable
                 {
                     HandleLine(Encoding.UTF8.GetString([.. _line]));
                     _line.Clear();
+                    afterCommand = true;
                 }
                 else if (b == 0x01) BeginBinary();                 // binary data follows (BinaryTransfer.cs)
                 else if (b != '\n')
