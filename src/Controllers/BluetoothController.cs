@@ -36,7 +36,7 @@ public class BluetoothConnectionManager
             return false;
         }
         
-        if (!await new TransparentModeEnterCommand(0, connectionHandle).ExecuteAsync(_controller))
+        if (!await _controller.Scm.EnterTransparentMode(0, connectionHandle, cancellationToken))
         {
             return false;
         }
@@ -47,9 +47,17 @@ public class BluetoothConnectionManager
     
     public async Task<bool> ExitTransparentMode(BluetoothConnection connection)
     {
-        await new TransparentModeExitCommand().ExecuteAsync(_controller);
+        if (!await _controller.Scm.ExitTransparentMode())
+            return false;
         connection.IsInTransparentMode = false;
         return true;
+    }
+
+    /// <summary>On the UI thread; with no window (tests) on the thread pool, never on the serial read thread.</summary>
+    private static void OnUiThread(Func<Task> work)
+    {
+        if (App.DispatcherQueue is { } queue) queue.TryEnqueue(async () => await work());
+        else _ = Task.Run(work);
     }
 
     public void Cleanup()
@@ -129,7 +137,7 @@ public class BluetoothConnectionManager
         _activeConnections.Add(connection, cts);
         RegisterConnectionHandle(connection, connectionHandle);
 
-        App.DispatcherQueue.TryEnqueue(async () =>
+        OnUiThread(async () =>
         {
             await new BluetoothGetConnectionStatusCommand(connection, connectionHandle).ExecuteAsync(_controller);
             DeviceAclConnected?.Invoke(connection, connectionHandle);
@@ -588,10 +596,11 @@ public class BluetoothConnectionManager
             {
                 var connection = entry.Key;
 
-                App.DispatcherQueue.TryEnqueue(() =>
+                OnUiThread(() =>
                 {
                     connection.IsSpsConnected = false;
                     DeviceSpsDisconnected?.Invoke(connection, connectionHandle);
+                    return Task.CompletedTask;
                 });
             }
         }
@@ -616,10 +625,11 @@ public class BluetoothConnectionManager
             {
                 var connection = entry.Key;
 
-                App.DispatcherQueue.TryEnqueue(() =>
+                OnUiThread(() =>
                 {
                     connection.IsSpsConnected = true;
                     DeviceSpsConnected?.Invoke(connection, connectionHandle);
+                    return Task.CompletedTask;
                 });
             }
         }

@@ -81,6 +81,9 @@ public sealed partial class BluetoothConnectAclConnectedStepViewModel
 
     private void OnConnectionPropChanged(object? s, PropertyChangedEventArgs e)
     {
+        if (e.PropertyName == nameof(Models.BluetoothConnection.IsSpsConnected) && Feature?.IsSpsConnected == true
+            && _wizard.CurrentStep == this)
+            _wizard.GotoSpsConnectedStep();
     }
 
     private void RaiseState()

@@ -36,8 +36,10 @@ namespace scenter2.Services
 						ActivatorUtilities.CreateInstance<BluetoothConnectionsWidgetViewModel>(_sp, product!, product!.GetFeature<BluetoothConnectionsFeature>()),
 				WidgetKind.BluetoothGattServer =>
 						ActivatorUtilities.CreateInstance<BluetoothGattServerWidgetViewModel>(_sp, product!, product!.GetFeature<Features.BluetoothGattServerFeature>()),
-				WidgetKind.BluetoothGattClient =>
-						CreateGattClient(product!, product!.GetFeature<BluetoothConnectionFeature>()),
+				WidgetKind.BluetoothGattClient =>	// the link given, else the product's first one (none after a restart: empty)
+						ActivatorUtilities.CreateInstance<BluetoothGattClientWidgetViewModel>(_sp, product!,
+							((context as BluetoothConnectionFeature) ?? product!.GetFeature<BluetoothConnectionsFeature>().Connections.FirstOrDefault())?.GattClient
+							?? new Features.BluetoothGattClientFeature(product!, new Models.BluetoothConnection())),
 				WidgetKind.SocketConnections =>
 						ActivatorUtilities.CreateInstance<SocketConnectionsWidgetViewModel>(_sp, product!, product!.GetFeature<Features.SocketConnectionsFeature>()),
 				WidgetKind.MqttConnection =>
