@@ -38,7 +38,8 @@ public sealed class FirmwareAssetDownloader
         CancellationToken ct = default)
     {
         var folder = Path.Combine(
-            ApplicationData.Current.LocalFolder.Path,
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), // unpackaged: no ApplicationData
+            "s-center2",
             "firmware",
             r.Product,
             r.Version.ToString()

@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using System.Threading.Tasks;
-using Windows.Storage;
 
 namespace scenter2.Helpers
 {
     /// <summary>
-    /// A simple IKeyValueStore wrapper around Windows.Storage.ApplicationData.LocalSettings.
+    /// A simple IKeyValueStore for the app's local settings (formerly Windows.Storage.ApplicationData.LocalSettings).
     /// </summary>
     public sealed class LocalSettingsStore : IKeyValueStore
     {
@@ -14,7 +16,7 @@ namespace scenter2.Helpers
         /// </summary>
         /// <param name="key">The settings key to retrieve.</param>
         public Task<string?> GetStringAsync(string key) =>
-            Task.FromResult(ApplicationData.Current.LocalSettings.Values[key] as string);
+            Task.FromResult(Values.TryGetValue(key, out var v) ? v : null);
 
         /// <summary>
         /// Writes (or removes) the string value for the specified key in LocalSettings.
@@ -24,15 +26,33 @@ namespace scenter2.Helpers
         /// <param name="value">The string value to store, or null to delete the key.</param>
         public Task SetStringAsync(string key, string? value)
         {
-            if (value is null)
+            lock (Gate)
             {
-                ApplicationData.Current.LocalSettings.Values.Remove(key);
-            }
-            else
-            {
-                ApplicationData.Current.LocalSettings.Values[key] = value;
+                var values = Values;
+                if (value is null)
+                {
+                    values.Remove(key);
+                }
+                else
+                {
+                    values[key] = value;
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(FilePath)!);
+                File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
             }
             return Task.CompletedTask;
         }
+
+        // The app runs unpackaged, where ApplicationData.LocalSettings is not available: the values are kept in
+        // %LOCALAPPDATA%\s-center2\localsettings.json instead.
+        private static readonly string FilePath = Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "s-center2", "localsettings.json");
+
+        private static readonly object Gate = new();
+
+        private static Dictionary<string, string> Values =>
+            File.Exists(FilePath)
+                ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) ?? new()
+                : new();
     }
 }

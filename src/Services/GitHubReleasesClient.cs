@@ -15,11 +15,17 @@ public sealed class GitHubReleasesClient
 {
     private static readonly JsonSerializerOptions JsonOpts = new(JsonSerializerDefaults.Web);
 
+    public const string DefaultApiBase = "https://api.github.com";
+
     private readonly HttpClient _http;
 
-    public GitHubReleasesClient(HttpClient http)
+    /// <summary>Where the Releases API is served; set (e.g. to a local stand-in) where the client is built.</summary>
+    public string ApiBase { get; }
+
+    public GitHubReleasesClient(HttpClient http, string? apiBase = null)
     {
         _http = http;
+        ApiBase = (string.IsNullOrWhiteSpace(apiBase) ? DefaultApiBase : apiBase).TrimEnd('/');
 
         // Required/nice headers
         _http.DefaultRequestHeaders.Accept.ParseAdd("application/vnd.github+json");
@@ -30,7 +36,7 @@ public sealed class GitHubReleasesClient
         ListReleasesAsync(string owner, string repo, string? etag = null, CancellationToken ct = default)
     {
         using var req = new HttpRequestMessage(HttpMethod.Get,
-            $"https://api.github.com/repos/{owner}/{repo}/releases?per_page=100");
+            $"{ApiBase}/repos/{owner}/{repo}/releases?per_page=100");
 
         if (!string.IsNullOrEmpty(etag))
             req.Headers.IfNoneMatch.Add(new EntityTagHeaderValue(etag));
@@ -47,7 +53,7 @@ public sealed class GitHubReleasesClient
 
     public async Task<GhRelease?> GetReleaseByTagAsync(string owner, string repo, string tag, CancellationToken ct = default)
     {
-        using var res = await _http.GetAsync($"https://api.github.com/repos/{owner}/{repo}/releases/tags/{Uri.EscapeDataString(tag)}", ct);
+        using var res = await _http.GetAsync($"{ApiBase}/repos/{owner}/{repo}/releases/tags/{Uri.EscapeDataString(tag)}", ct);
         if (res.StatusCode == HttpStatusCode.NotFound) return null;
         res.EnsureSuccessStatusCode();
         return JsonSerializer.Deserialize<GhRelease>(await res.Content.ReadAsStringAsync(ct), JsonOpts);

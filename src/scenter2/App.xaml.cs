@@ -72,7 +72,8 @@ namespace scenter2
             services.AddSingleton<IErrorCatalogReloader, ErrorCatalogReloader>();
             services.AddSingleton<IErrorCodeService, ErrorCodeService>();
             services.AddSingleton<GitHubContentsClient>(new GitHubContentsClient(null, null));
-            services.AddSingleton<GitHubReleasesClient>(new GitHubReleasesClient(BuildGitHubHttpClient()));
+            services.AddSingleton<GitHubReleasesClient>(new GitHubReleasesClient(BuildGitHubHttpClient(),
+                Environment.GetEnvironmentVariable("SCENTER2_GITHUB_API")));   // unset: api.github.com
             services.AddSingleton<ReleaseBasedFirmwareChecker>();
             services.AddSingleton<DirectoryBasedFirmwareChecker>();
             services.AddSingleton<FirmwareAssetDownloader>();

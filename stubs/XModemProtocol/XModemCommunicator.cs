@@ -1,10 +1,13 @@
 // Stand-in for the XModemProtocol package (not served here): a small XMODEM sender with only the members
 // that FlashingManager uses. The receiver starts with 'C'; blocks are 1024 bytes (STX), or 128 (SOH) for a
 // short tail, padded with SUB and sent with a CRC-16; each is retried on NAK or silence; EOT ends the transfer.
+// While it waits for an answer it skips bytes that are none (a receiver's late 'C'), and it stops at once when
+// cancelled, telling the receiver with CAN.
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using XModemProtocol.EventData;
 
 namespace XModemProtocol
@@ -28,7 +31,6 @@ namespace XModemProtocol
         public void Send()
         {
             var port = Port ?? throw new InvalidOperationException("Port not set.");
-            _cancelled = false;
             var packets = BuildPackets(Data.ToArray());
             PacketsBuilt?.Invoke(this, new PacketsBuiltEventArgs(packets));
 
@@ -87,7 +89,7 @@ namespace XModemProtocol
         {
             for (int attempt = 0; attempt < MaxRetries && !_cancelled; attempt++)
             {
-                var b = ReadByte(port);
+                var b = Await(port, C, CAN);
                 if (b == C) return true;
                 if (b == CAN) return false;
             }
@@ -99,7 +101,7 @@ namespace XModemProtocol
             for (int attempt = 0; attempt < MaxRetries && !_cancelled; attempt++)
             {
                 port.Write(bytes, 0, bytes.Length);
-                var reply = ReadByte(port);
+                var reply = Await(port, ACK, NAK, CAN);
                 if (reply == ACK) return true;
                 if (reply == CAN) return false;
                 // NAK or silence: send again
@@ -107,10 +109,17 @@ namespace XModemProtocol
             return false;
         }
 
-        private static int ReadByte(SerialPort port)
+        // One of the expected bytes within the port's ReadTimeout, else -1; other bytes are skipped.
+        private int Await(SerialPort port, params byte[] expected)
         {
-            try { return port.ReadByte(); }
-            catch (TimeoutException) { return -1; }
+            long deadline = port.ReadTimeout < 0 ? long.MaxValue : Environment.TickCount64 + port.ReadTimeout;
+            while (!_cancelled && Environment.TickCount64 < deadline)
+            {
+                if (port.BytesToRead == 0) { Thread.Sleep(2); continue; }
+                var b = (byte)port.ReadByte();
+                if (Array.IndexOf(expected, b) >= 0) return b;
+            }
+            return -1;
         }
 
         private void Abort(SerialPort port, string reason)

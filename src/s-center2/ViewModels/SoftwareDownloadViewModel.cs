@@ -62,9 +62,7 @@ namespace scenter2.ViewModels
             SelectedBaudRate = Product.BaudRate;
 
             // Restore last selected file
-            if (ApplicationData.Current.LocalSettings.Values
-                .TryGetValue("LastSelectedFilePath", out var raw) &&
-                raw is string path)
+            if (new LocalSettingsStore().GetStringAsync("LastSelectedFilePath").Result is string path)
             {
                 SelectedFilePath = path;
                 DisplayFileName = PathHelper.GetTrimmedFileName(path, 30);
@@ -101,7 +99,7 @@ namespace scenter2.ViewModels
             {
                 SelectedFilePath = path;
                 DisplayFileName = PathHelper.GetTrimmedFileName(path, 30);
-                ApplicationData.Current.LocalSettings.Values["LastSelectedFilePath"] = path;
+                await new LocalSettingsStore().SetStringAsync("LastSelectedFilePath", path);
             }
         }
 

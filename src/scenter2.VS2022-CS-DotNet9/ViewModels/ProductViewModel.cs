@@ -193,8 +193,8 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
             branch: "main",
             productName: _product.GithubProductName,
             getCurrentVersion: () => CurrentFirmwareVersion,
-            loadEtagAsync: () => store.GetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName)),
-            persistEtagAsync: (et) => store.SetStringAsync(EtagKey("u-calnetra", "u-calnetra-sho-u-connectXpress", "main", _product.GithubProductName), et)
+            loadEtagAsync: () => store.GetStringAsync(EtagKey("u-calnetra", "u-connectXpress", "main", _product.GithubProductName)),
+            persistEtagAsync: (et) => store.SetStringAsync(EtagKey("u-calnetra", "u-connectXpress", "main", _product.GithubProductName), et)
         );
 
         _updateMonitor.UpdateDetected += OnUpdateDetected;

@@ -108,8 +108,6 @@ namespace scenter2.Controllers
                 sp.ReadTimeout = 10000;
                 sp.WriteTimeout = 10000;
                 sp.Handshake = Handshake.None;
-                sp.DtrEnable = true;
-                sp.RtsEnable = true;
                 
                 FlashingState = FlashingState.Preparing;
 
@@ -118,6 +116,7 @@ namespace scenter2.Controllers
                 // IMPORTANT: use the baud rate that your module uses at flash start (not flashingBaudRate)
                 sp.BaudRate = currentBaudRate;
                 if (!sp.IsOpen) sp.Open();
+                try { sp.DtrEnable = true; sp.RtsEnable = true; } catch (IOException) { /* a pty has no modem lines */ }
 
                 sp.DiscardInBuffer();
                 sp.DiscardOutBuffer();

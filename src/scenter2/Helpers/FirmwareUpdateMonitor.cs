@@ -163,6 +163,8 @@ namespace scenter2.Helpers
                 Status.RemoteChangelogUrl = info.ChangelogUrl;
             });
 
+            if (info is not null) UpdateDetected?.Invoke(info);
+
             // ETag mentése külön, NEM az UI logika része
             await _persistEtagAsync(info?.VersionsEtag);
         }
