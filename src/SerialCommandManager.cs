@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace scenter2.Services
 {
-    public partial class SerialCommandManager : ObservableObject, IDisposable
+    public partial class SerialCommandManager : ObservableObject, IDisposable, Script.ISerialCommandManager
     {
         /// <summary>
         /// Sometimes the AT command handler tries to do some weird shit to us when the connection
@@ -501,17 +501,19 @@ namespace scenter2.Services
                     // 5000ms if guard sequence check is handled in mobile-chipset
                     await Task.Delay(5000);
                     await Task.Delay(1010);
+                    // Back to line mode before the guard sequence: the module's OK follows it after its guard time,
+                    // and only that OK counts, not one seen earlier
+                    lock (_urcLock) _recentUrcs.Clear();
+                    _isInTransparentMode = false;
+
                     // Send guard sequence
                     var plusSequence = Encoding.ASCII.GetBytes("+++");
                     _port.Write(plusSequence, 0, plusSequence.Length);
                     TransparentDataSent?.Invoke(plusSequence);
-                    await Task.Delay(1010);
 
                     _transparentSendBuffer.Clear();
 
-                    _isInTransparentMode = false;
-
-                    int timeoutMs = 2000;
+                    int timeoutMs = 1010 + 2000;
                     using var cts = new CancellationTokenSource(timeoutMs);
                     try
                     {
@@ -528,6 +530,7 @@ namespace scenter2.Services
 
                 _port.Write(data, 0, data.Length);
                 TransparentDataSent?.Invoke(data);
+                _transparentSendBuffer.Clear();      // written: not to be written again before a later +++
                 return true;
             }
             finally
@@ -547,6 +550,10 @@ namespace scenter2.Services
             var bytes = Encoding.UTF8.GetBytes(command + "\r\n");
             return await SendCommandAsync(bytes, timeoutMs, cancellationToken);
         }
+
+        // The script feature's view of the line (ScriptFeature → AtCommandInstruction)
+        async Task<IReadOnlyList<string>> Script.ISerialCommandManager.SendCommandAsync(string command, int timeoutMs, CancellationToken ct)
+            => await SendCommandAsync(command, timeoutMs, ct);
 
         /// <summary>
         /// Sends a command to the port and await a response, or an UTF8 string. For now, all methods support this synchronous response testing. For binary data, we will later use the ReadBinaryAsync.

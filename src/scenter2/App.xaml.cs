@@ -103,6 +103,8 @@ namespace scenter2
             services.AddTransient<SocketConnectionsWidgetViewModel>();
             services.AddTransient<ProductConfigurationViewModel>();
             services.AddTransient<TerminalWidgetViewModel>();
+            services.AddTransient<ScriptingWidgetViewModel>();
+            services.AddSingleton<Script.IScriptTime, Script.ScriptTime>();
 
             // BT connect wizard
             services.AddTransient<BluetoothConnectWizardViewModel>();
@@ -118,6 +120,7 @@ namespace scenter2
 
             // Debug log widget
             services.AddTransient<DebugLogWidgetViewModel>();
+            services.AddTransient<DebugLogConfigurationViewModel>();
 
             services.AddTransient(sp => new BluetoothWizardFactory(
                 (device, product) => ActivatorUtilities.CreateInstance<BluetoothConnectWizardViewModel>(

@@ -74,6 +74,7 @@ public sealed partial class SimulatedModule : IDisposable
         RegisterSocketCommands();
         RegisterMqttCommands();
         RegisterFirmwareCommands();
+        RegisterBackgroundDiscovery();
         Config = new(_defaults);
         _stored = new(_defaults);
     }
@@ -100,6 +101,7 @@ public sealed partial class SimulatedModule : IDisposable
     partial void RegisterSocketCommands();
     partial void RegisterMqttCommands();
     partial void RegisterFirmwareCommands();
+    partial void RegisterBackgroundDiscovery();
 
     /// <summary>Set by the Wi-Fi group while the station is connected; sockets and MQTT need it.</summary>
     public bool StationConnected { get; set; }
@@ -132,6 +134,7 @@ public sealed partial class SimulatedModule : IDisposable
     private void ReadLoop()
     {
         var buffer = new byte[4096];
+        bool afterCommand = false;                                  // the CR of a command line was the last byte
         while (_running)
         {
             int n;
@@ -142,6 +145,8 @@ public sealed partial class SimulatedModule : IDisposable
 
             for (int i = 0; i < n; i++)
             {
+                if (afterCommand && buffer[i] == '\n') { afterCommand = false; continue; }   // its CRLF's LF
+                afterCommand = false;
                 if (RawReceiver is { } raw)
                 {
                     raw(buffer[i..n]);
@@ -152,7 +157,9 @@ public sealed partial class SimulatedModule : IDisposable
                 {
                     HandleLine(Encoding.UTF8.GetString([.. _line]));
                     _line.Clear();
+                    afterCommand = true;
                 }
+                else if (b == 0x01) BeginBinary();                 // binary data follows (BinaryTransfer.cs)
                 else if (b != '\n')
                 {
                     _line.Add(b);
