@@ -7,9 +7,7 @@ using scenter2.Models;
 namespace scenter2.Tests;
 
 /// <summary>Jobs 13-19: Bluetooth scan, connect, SPS, transparent mode, GATT client and server, configuration —
-/// through ProductController's BluetoothConnectionManager against the module stand-in. They run after the
-/// parallel classes, whose timing-tight tests they would otherwise slow down.</summary>
-[Collection(nameof(BluetoothTests))]
+/// through ProductController's BluetoothConnectionManager against the module stand-in.</summary>
 public class BluetoothTests : IDisposable
 {
     private const string Thermo = "CCF957A1B2C3p", SpsBridge = "D4CA6EB1C2D3p";
@@ -158,6 +156,3 @@ public class BluetoothTests : IDisposable
         for (int i = 0; i < 300 && !condition(); i++) await Task.Delay(10);
     }
 }
-
-[CollectionDefinition(nameof(BluetoothTests), DisableParallelization = true)]
-public class BluetoothTestsCollection;

@@ -87,6 +87,8 @@ public class MqttTests : IAsyncLifetime
         // Disconnect: AT+UMQDC, then +UEMQDC clears the connection and the topics
         await mgr.DisconnectFromMqttAsync();
         Assert.False((await disconnected.Task.WaitAsync(Timeout)).IsConnected);
+        for (int i = 0; i < 100 && (mgr.CurrentConnection != null || mgr.Topics.Count > 0); i++)
+            await Task.Delay(10);   // the URC handler clears them just after it raises MqttDisconnected
         Assert.Null(mgr.CurrentConnection);
         Assert.Empty(mgr.Topics);
     }
