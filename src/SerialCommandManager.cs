@@ -637,7 +637,8 @@ namespace scenter2.Services
 
             // Classic response lines → raise directly
             line = line.Trim('\r', '\n');
-            string cleaned = line.Length >= 2 && line[0] == '"' && line[^1] == '"'
+            string cleaned = ViewModels.AppSettingsViewModel.Instance.TrimDoubleQuotesOnIncomingDataEnabled
+                && line.Length >= 2 && line[0] == '"' && line[^1] == '"'
                 ? line[1..^1]
                 : line;
 

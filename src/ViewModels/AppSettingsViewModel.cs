@@ -82,8 +82,9 @@ public partial class AppSettingsViewModel : ObservableObject
     }
 
     [RelayCommand]
-    public void Cancel()
+    public async Task Cancel()
     {
+        await LoadAsync();   // drop the edits: back to the saved settings
         // remove appsettings workspace from workspace manager
         var workspaceManagerViewModel = App.Services.GetRequiredService<WorkspaceManagerViewModel>();
         workspaceManagerViewModel.OpenWorkspace(null);
@@ -91,12 +92,10 @@ public partial class AppSettingsViewModel : ObservableObject
 
     public async Task LoadAsync()
     {
-        if (!File.Exists(SettingsFilePath))
-            return;
-
         try
         {
-            var json = await File.ReadAllTextAsync(SettingsFilePath);
+            // no settings file: the defaults
+            var json = File.Exists(SettingsFilePath) ? await File.ReadAllTextAsync(SettingsFilePath) : "{}";
             var settings = JsonSerializer.Deserialize<AppSettings>(json);
 
             if (settings is null)

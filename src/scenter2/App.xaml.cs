@@ -222,7 +222,8 @@ private static HttpClient BuildGitHubHttpClient(string? token = null)
             if (AppSettingsViewModel.Instance.ShutdownDeviceOnDisconnectEnabled)
             {
                 // 1. Save all open workspaces to StorageFolder
-                Services.GetRequiredService<WorkspaceManagerViewModel>().CleanupOnExit();
+                // (off the UI thread, and waited for: the process ends with the window)
+                Task.Run(Services.GetRequiredService<WorkspaceManagerViewModel>().CleanupOnExit).Wait();
             }
         }
 

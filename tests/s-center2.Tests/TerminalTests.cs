@@ -1,5 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using scenter2.Models;
+using scenter2.ViewModels;
 
 namespace scenter2.Tests;
 
@@ -8,12 +9,17 @@ public class TerminalTests : IDisposable
 {
     private readonly ModuleFixture _f = new();
 
-    public void Dispose() => _f.Dispose();
+    public void Dispose()
+    {
+        AppSettingsViewModel.Instance.TrimDoubleQuotesOnIncomingDataEnabled = true;
+        _f.Dispose();
+    }
 
     [Fact]
     public async Task Typed_and_user_commands_round_trip_and_show_in_the_log()
     {
         var controller = await _f.ConnectAsync();
+        AppSettingsViewModel.Instance.TrimDoubleQuotesOnIncomingDataEnabled = false;   // the terminal keeps the quotes
         var log = new List<string>();
         controller.MessageSent += l => { lock (log) log.Add("> " + l.Trim()); };
         controller.MessageReceived += l => { lock (log) log.Add(l); };
@@ -25,7 +31,7 @@ public class TerminalTests : IDisposable
         Assert.Equal(["ERROR:1"], await controller.SendCommandAsync(user.Command, 5000));
 
         // Lines are raised from the read thread, so a reply may show just after the next command.
-        string[] expected = ["> AT+GMR", _f.Module.SoftwareVersion, "OK", "> AT+NOPE", "ERROR:1"];
+        string[] expected = ["> AT+GMR", $"\"{_f.Module.SoftwareVersion}\"", "OK", "> AT+NOPE", "ERROR:1"];
         await Until(() => { lock (log) return expected.All(log.Contains); });
         lock (log) Assert.All(expected, e => Assert.Contains(e, log));
     }

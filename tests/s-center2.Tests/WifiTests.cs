@@ -69,6 +69,10 @@ public class WifiTests : IDisposable
 
         // The right password still works after the failed attempt
         Assert.True(await wifi.ConnectToWifiAsync(net.Ssid, net.Password));
+
+        // App exit with "Shut down the device on disconnect": the link is dropped and the port closed
+        await controller.CleanupOnExit();
+        Assert.False(_f.Module.StationConnected || controller.IsOpen);
     }
 
     [Fact]

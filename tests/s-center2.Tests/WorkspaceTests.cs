@@ -83,7 +83,9 @@ public class WorkspaceTests
             Record.Exception(() => mgr.DeleteWorkspace(mgr.Workspaces[0]));
             await SavedAsync(storage, "Workspace 2");
             Record.Exception(() => mgr.AddWorkspace(mgr.CreateWorkspaceVm("", "")));
-            var file = await SavedAsync(storage, "Workspace 2", "Workspace 3");
+            await mgr.CleanupOnExit();                    // app exit: the pending autosave is written at once
+            var file = (await storage.LoadAsync())!;
+            Assert.Equal(["Workspace 2", "Workspace 3"], file.Workspaces.Select(w => w.Label));
             Assert.Equal(file.Workspaces[1].Id, file.SelectedWorkspaceId);
         }
     }
@@ -132,8 +134,9 @@ public class WorkspaceTests
         // the file is written first; the "Settings saved" snackbar and the way back to the workspace need the App
         await Record.ExceptionAsync(saved.SaveAsync);
 
-        var loaded = new AppSettingsViewModel();
-        await loaded.LoadAsync();
+        // edits that Cancel drops: it reloads the saved settings, then goes back (which needs the App)
+        var loaded = new AppSettingsViewModel { TerminalLineBufferSize = 42, ShutdownDeviceOnDisconnectEnabled = false };
+        await Record.ExceptionAsync(loaded.Cancel);
         object Values(AppSettingsViewModel s) => (s.ShutdownDeviceOnDisconnectEnabled, s.ColorWidgetsByProductEnabled,
             s.ShowAllCommunicationEnabled, s.TerminalLineBufferSize, s.FilterEmptySSIDsOnScanEnabled,
             s.FilterEmptyNamesOnScanEnabled, s.TrimDoubleQuotesOnIncomingDataEnabled);

@@ -93,6 +93,9 @@ public partial class WorkspaceManagerViewModel : ObservableObject
 
 	public async Task CleanupOnExit()
 	{
+		await _autosave.FlushAsync();
+		foreach (var w in Workspaces)
+			await w.CleanupOnExit();
 	}
 
 	public WorkspaceViewModel CreateWorkspaceVm(string id, string label)

@@ -174,6 +174,7 @@ namespace scenter2.ViewModels
 
 
                 // Perform flash with the original YModem file
+                var startup = Product.Controller.WaitForEventAsync("+STARTUP", TimeSpan.FromSeconds(30));
                 await Product.FlashAsync(
                     result.BinaryPath,
                     Product.BaudRate,
@@ -185,6 +186,7 @@ namespace scenter2.ViewModels
                     {
                         await Product.ConnectAndInitializeAsync();
                     }
+                    await startup;   // the module reboots after the last block
                     await Product.LoadDeviceInfoAsync();
                     await Product.ManualCheckAsync(force: true);
                 }

@@ -43,7 +43,7 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
     private readonly FirmwareAssetDownloader _downloader;
     private readonly ReleaseBasedFirmwareChecker _checker;
     private readonly Product _product;
-    public string Id = Guid.NewGuid().ToString();
+    public string Id => _product.PersistentId;
     private readonly ConcurrentDictionary<Type, IProductFeature> _features = new();
     private readonly Dictionary<WidgetViewModel, EventHandler> _closeHandlers = new();
     public FlashingManager Flasher { get; }
@@ -290,12 +290,14 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
         // Flash
         int current = _product.BaudRate;
         int flash = Math.Max(current, 115200);
+        var startup = _controller.WaitForEventAsync("+STARTUP", TimeSpan.FromSeconds(30));
         await FlashAsync(local.BinaryPath, current, flash);
 
         // Post-flash refresh
         if (Flasher.FlashingState == FlashingState.Completed)
         {
             if (!IsOpen) await ConnectAndInitializeAsync();
+            await startup;   // the module reboots after the last block
             await LoadDeviceInfoAsync();
             await _updateMonitor.ManualCheckAsync(true);
         }
@@ -478,7 +480,7 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
         try
         {
             if (line.StartsWith("+STARTUP"))
-                await LoadDeviceInfoAsync();
+                await Task.Run(LoadDeviceInfoAsync);   // off the read thread, which must read the replies
         }
         catch (Exception ex)
         {
@@ -534,9 +536,9 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
         {
         }
     }
-    public void CleanupOnExit()
+    public Task CleanupOnExit()
     {
-        Controller.CleanupOnExit();
+        return Controller.CleanupOnExit();
     }
     [RelayCommand]
     public void Select(ProductViewModel vm)
@@ -846,14 +848,7 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
                 Label = "Remove product",
                 Glyph = "\uE74D",
                 IconColor = Colors.IndianRed,
-                Command = new RelayCommand<object>(async _ =>
-                {
-                    var wmvm = App.Services.GetRequiredService<WorkspaceManagerViewModel>();
-                    var workspace = wmvm.SelectedWorkspace;
-                    var prod = workspace?.SelectedProduct as ProductViewModel;
-                    if (prod is not null)
-                        await workspace.RemoveProduct(prod);
-                }),
+                Command = new RelayCommand<object>(async _ => await OwnerWorkspace.RemoveProduct(this)),
             };
             item.SetIsEnabledEvaluator(() => !IsOpen);
             ProductMenuItems.Add(item);

@@ -24,7 +24,7 @@ public class FormattedTextSegment
 public sealed partial class CommunicationLogFeature : ProductFeatureBase, IDisposable
 {
     private readonly object _gate = new();
-    private readonly LineLogBuffer _buffer = new(1000);
+    private readonly LineLogBuffer _buffer = new(AppSettingsViewModel.Instance.TerminalLineBufferSize);
     private readonly ObservableCollection<CommunicationLine> _lines = [];
     private readonly IDispatcherService _dispatcher;
     private readonly IErrorCodeService _errorService;

@@ -224,8 +224,11 @@ namespace scenter2.Classes
             return await Task.FromResult(true);
         }
 
-        public void CleanupOnExit()
+        public async Task CleanupOnExit()
         {
+            if (!IsOpen) return;
+            await DisconnectAsync();
+            await CloseAsync();
         }
 
         public async Task DisconnectAsync()

@@ -22,6 +22,7 @@ public sealed class ProductVmFactory : IProductVmFactory
     {
         var model = new Product
         {
+            PersistentId = id,
             // store BOTH
             LabeledName = labeledName,       // what we guessed from port/scan
             Name = deviceName,               // what the device reported

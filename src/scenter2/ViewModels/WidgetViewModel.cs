@@ -34,7 +34,9 @@ public ProductViewModel Product
     }
 
     public override SolidColorBrush ProductColor
-        => _colorService.GetBrushForProduct(Product?.Id);
+        => AppSettingsViewModel.Instance.ColorWidgetsByProductEnabled
+            ? _colorService.GetBrushForProduct(Product?.Id)
+            : base.ProductColor;
 
 public override string WidgetLabel
 {

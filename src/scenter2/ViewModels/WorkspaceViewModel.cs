@@ -259,13 +259,13 @@ namespace scenter2.ViewModels
         {
             if (productViewModel is not null)
             {
-                 productViewModel.CleanupOnExit();
+                 await productViewModel.CleanupOnExit();
             }
             else
             {
                 foreach (var productVm in Products)
                 {
-                    productVm.CleanupOnExit();
+                    await productVm.CleanupOnExit();
                 }
             }
         }
