@@ -85,7 +85,10 @@ public sealed partial class BluetoothConnectionFeature : ProductFeatureBase, IDi
 
     public async Task SendAsync(string data)
     {
-        await _feature.SendAsync(Connection, data);
+        if (Connection.IsInTransparentMode)   // raw bytes on the link, not AT+USPSWS
+            await Product.Controller.Scm.SendTransparentAsync(System.Text.Encoding.UTF8.GetBytes(data));
+        else
+            await _feature.SendAsync(Connection, data);
     }
 
     public Task ConnectSps()

@@ -171,7 +171,10 @@ public partial class WifiConnectAuthenticateStepViewModel : ObservableObject
 
     IsBusy = false;
     if (ok)
-      _wizard.GoToNextStep();
+    {
+      if (_wizard.CurrentStep == this)   // unless IsConnected has moved the wizard on already
+        _wizard.GoToNextStep();
+    }
     else
       Error = "Failed to connect. Check password and try again.";
   }

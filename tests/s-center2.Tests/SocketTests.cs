@@ -30,9 +30,9 @@ public class SocketTests : IDisposable
         var received = Received(mgr);
 
         var (conn, _) = await OpenAsync(mgr, 6, port);
-        Assert.True(await mgr.WriteStringToSocketAsync(conn, "hello"));
+        Assert.True(await mgr.WriteStringToSocketAsync(conn, "ack:PING,TCP-1"));
 
-        Assert.Equal((conn, "hello"), await received.ReadAsync().AsTask().WaitAsync(Timeout));
+        Assert.Equal((conn, "ack:PING,TCP-1"), await received.ReadAsync().AsTask().WaitAsync(Timeout));
         await Task.Delay(300);
         Assert.False(received.TryRead(out _));
     }

@@ -116,17 +116,18 @@ public sealed partial class CommunicationLogFeature : ProductFeatureBase, IDispo
         else if (message.StartsWith("ERROR"))
         {
             description = "Something went wrong";
+            var tooltip = "Error";
             var errCode = message.Split(":");
             if (errCode.Length > 1 && int.TryParse(errCode[1].Trim(), out var code) && _errorService.TryDescribe("AT", code, out var title, out _))
             {
-                description = title;
+                description = tooltip = title;   // the decoded text, also as the segment's tooltip
             }
             
             segments.Add(new FormattedTextSegment
             {
                 Text = message,
                 Color = Colors.Red,
-                Tooltip = "Error",
+                Tooltip = tooltip,
                 
             });
         }

@@ -34,10 +34,10 @@ public class SocketReadStringCommand : IProductCommand<string>
         if (!line.StartsWith("+USORS"))
             return false;
 
-        var parts = line.Split(":");
+        var parts = line.Split(":", 2);
         if (parts.Length < 2) return false;
 
-        var values = parts[1].Split(",");
+        var values = parts[1].Split(",", 3);   // the data keeps its own ',' and ':'
         if (values.Length < 3) return false;
 
         outVal = values[2].Trim('"');

@@ -36,6 +36,9 @@ public sealed class WorkspaceWidgetHost : IWidgetHost
             vm.CloseRequested -= handler;
         if (Visible.Contains(vm))
             Visible.Remove(vm);
+        // e.g. the Debug Log widget releases its port; off the UI thread, as it waits for its read loop
+        if (vm is IDisposable disposable)
+            Task.Run(disposable.Dispose);
     }
 
     private readonly Dictionary<WidgetBaseViewModel, EventHandler> _closeHandlers = new();

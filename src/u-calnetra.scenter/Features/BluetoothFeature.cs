@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
+using scenter2.Commands;
 using scenter2.ViewModels;
 
 namespace scenter2.Features
@@ -103,6 +104,8 @@ namespace scenter2.Features
 
 		public async Task SetBackgroundDiscoveryAsync(bool enabled)
 		{
+			if (await new BluetoothSetBackgroundDiscoveryModeCommand(enabled).ExecuteAsync(Product.Controller))
+				IsBackgroundDiscoveryEnabled = enabled;
 		}
 
 		public async Task SetScanParamsAsync(int interval, int window)

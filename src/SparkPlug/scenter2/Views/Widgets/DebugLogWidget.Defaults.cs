@@ -28,6 +28,7 @@ public sealed partial class DebugLogWidget : UserControl
     {
         InitializeComponent();
         DataContext = vm;
+        vm.Lines.CollectionChanged += OnLinesCollectionChanged;
     }
 
     private void WidgetRoot_GotFocus(object sender, RoutedEventArgs e) { }
