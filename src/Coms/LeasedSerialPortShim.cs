@@ -114,6 +114,7 @@ namespace scenter2.Coms
                 lock (_gate)
                 {
                     _pendingDataBits = value;
+                    TryApplyNow(sp => sp.DataBits = value);
                 }
             }
         }
@@ -126,6 +127,7 @@ namespace scenter2.Coms
                 lock (_gate)
                 {
                     _pendingStopBits = value;
+                    TryApplyNow(sp => sp.StopBits = value);
                 }
             }
         }
@@ -138,6 +140,7 @@ namespace scenter2.Coms
                 lock (_gate)
                 {
                     _pendingParity = value;
+                    TryApplyNow(sp => sp.Parity = value);
                 }
             }
         }
@@ -150,6 +153,7 @@ namespace scenter2.Coms
                 lock (_gate)
                 {
                     _pendingHandshake = value;
+                    TryApplyNow(sp => sp.Handshake = value);
                 }
             }
         }
@@ -212,8 +216,7 @@ namespace scenter2.Coms
                 {
                     if (_sp != null)
                         _sp.ErrorReceived += value!;
-                    else
-                        _errorHandlers = (SerialErrorReceivedEventHandler?)Delegate.Combine(_errorHandlers, value);
+                    _errorHandlers = (SerialErrorReceivedEventHandler?)Delegate.Combine(_errorHandlers, value);
                 }
             }
             remove
@@ -222,8 +225,7 @@ namespace scenter2.Coms
                 {
                     if (_sp != null)
                         _sp.ErrorReceived -= value!;
-                    else
-                        _errorHandlers = (SerialErrorReceivedEventHandler?)Delegate.Remove(_errorHandlers, value);
+                    _errorHandlers = (SerialErrorReceivedEventHandler?)Delegate.Remove(_errorHandlers, value);
                 }
             }
         }
