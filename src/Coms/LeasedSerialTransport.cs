@@ -22,11 +22,19 @@ namespace scenter2.Coms
             var owner = new PortOwner("Product", "Product Controller");
             _lease = await _registry.AcquireAsync(portName, PortMode.CommandMode, owner, ct);
 
-            var sp = _lease.SerialPort;
-            sp.BaudRate = baudRate;
-            sp.ReadTimeout = 500;
-            sp.WriteTimeout = 500;
-            sp.Open();
+            try
+            {
+                var sp = _lease.SerialPort;
+                sp.BaudRate = baudRate;
+                sp.ReadTimeout = 500;
+                sp.WriteTimeout = 500;
+                sp.Open();
+            }
+            catch
+            {
+                await CloseAsync();
+                throw;
+            }
         }
 
         public async Task CloseAsync()
