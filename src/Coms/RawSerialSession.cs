@@ -25,13 +25,20 @@ namespace scenter2.Coms
             if (IsOpen) await CloseAsync();
             var lease = await _registry.AcquireAsync(portName, PortMode.RawExclusive,
                                                      new PortOwner("DebugLog", "Debug Log Widget"), ct);
-            _lease = lease;
-
             var sp = lease.SerialPort;
-            sp.BaudRate = baudRate;
-            sp.ReadTimeout = 200;
-            sp.WriteTimeout = 200;
-            sp.Open();
+            try
+            {
+                sp.BaudRate = baudRate;
+                sp.ReadTimeout = 200;
+                sp.WriteTimeout = 200;
+                sp.Open();
+            }
+            catch
+            {
+                await _registry.ReleaseAsync(lease);
+                throw;
+            }
+            _lease = lease;
 
             _readCts = new CancellationTokenSource();
             _readLoop = Task.Run(() => ReadLoopAsync(sp, _readCts.Token));
