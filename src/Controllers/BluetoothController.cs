@@ -20,6 +20,7 @@ public class BluetoothConnectionManager
 
     private readonly Dictionary<BluetoothConnection, int> _connectionHandles = new();
     private readonly Dictionary<BluetoothConnection, CancellationTokenSource> _activeConnections = new();
+    private readonly object _sync = new();
 
     public BluetoothConnectionManager(ProductController controller)
     {
@@ -31,7 +32,7 @@ public class BluetoothConnectionManager
         CancellationToken cancellationToken = default)
     {
         
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
         {
             return false;
         }
@@ -58,6 +59,21 @@ public class BluetoothConnectionManager
     {
         if (App.DispatcherQueue is { } queue) queue.TryEnqueue(async () => await work());
         else _ = Task.Run(work);
+    }
+
+    private bool TryGetHandle(BluetoothConnection connection, out int connectionHandle)
+    {
+        lock (_sync) return _connectionHandles.TryGetValue(connection, out connectionHandle);
+    }
+
+    private bool TryGetActive(BluetoothConnection connection, out CancellationTokenSource? cts)
+    {
+        lock (_sync) return _activeConnections.TryGetValue(connection, out cts);
+    }
+
+    private BluetoothConnection? FindConnection(int connectionHandle)
+    {
+        lock (_sync) return _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle).Key;
     }
 
     public void Cleanup()
@@ -99,8 +115,11 @@ public class BluetoothConnectionManager
 
     public async Task<bool> LoadProductStatusAsync()
     {
-        _activeConnections.Clear();
-        _connectionHandles.Clear();
+        lock (_sync)
+        {
+            _activeConnections.Clear();
+            _connectionHandles.Clear();
+        }
 
         var connectionList = await new BluetoothGetConnectionListCommand().ExecuteAsync(_controller);
 
@@ -119,23 +138,26 @@ public class BluetoothConnectionManager
 
     public void RegisterConnectionHandle(BluetoothConnection connection, int connectionHandle)
     {
-        _connectionHandles[connection] = connectionHandle;
+        lock (_sync) _connectionHandles[connection] = connectionHandle;
     }
 
     private bool RegisterConnection(BluetoothConnection connection, int connectionHandle,
         CancellationToken? externalToken = null)
     {
-        if (_connectionHandles.ContainsKey(connection))
+        lock (_sync)
         {
-            return false;
+            if (_connectionHandles.ContainsKey(connection))
+            {
+                return false;
+            }
+
+            var cts = externalToken.HasValue
+                ? CancellationTokenSource.CreateLinkedTokenSource(externalToken.Value)
+                : new CancellationTokenSource();
+
+            _activeConnections.Add(connection, cts);
+            RegisterConnectionHandle(connection, connectionHandle);
         }
-
-        var cts = externalToken.HasValue
-            ? CancellationTokenSource.CreateLinkedTokenSource(externalToken.Value)
-            : new CancellationTokenSource();
-
-        _activeConnections.Add(connection, cts);
-        RegisterConnectionHandle(connection, connectionHandle);
 
         OnUiThread(async () =>
         {
@@ -154,22 +176,25 @@ public class BluetoothConnectionManager
     /// <returns>The associated BluetoothConnection, or null if not found.</returns>
     public BluetoothConnection? UnregisterConnectionHandle(int connectionHandle)
     {
-        var handleEntry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
-
-        if (handleEntry.Key != null)
+        lock (_sync)
         {
-            var connection = handleEntry.Key;
+            var handleEntry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
 
-            // Cancel the CancellationTokenSource if present
-            if (_activeConnections.TryGetValue(connection, out var cts))
+            if (handleEntry.Key != null)
             {
-                cts.Cancel();
+                var connection = handleEntry.Key;
 
-                _activeConnections.Remove(connection);
+                // Cancel the CancellationTokenSource if present
+                if (_activeConnections.TryGetValue(connection, out var cts))
+                {
+                    cts.Cancel();
+
+                    _activeConnections.Remove(connection);
+                }
+
+                _connectionHandles.Remove(connection);
+                return connection;
             }
-
-            _connectionHandles.Remove(connection);
-            return connection;
         }
 
         return null; // Not found
@@ -181,7 +206,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return [];
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return [];
 
         return await new BluetoothGetGattDescriptorListCommand(connectionHandle, characteristic.AttrHandle,
@@ -194,7 +219,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return [];
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return [];
 
         return await new BluetoothGetGattCharacteristicsListCommand(connectionHandle, service.StartHandle,
@@ -207,7 +232,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return false;
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         return await new BluetoothWriteGattCharacteristicValueCommand(
@@ -224,7 +249,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return false;
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         var result = await new BluetoothReadGattCharacteristicValueCommand(
@@ -249,7 +274,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return [];
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return [];
 
         var result = await new BluetoothGetGattServicesListCommand(connectionHandle).ExecuteAsync(_controller);
@@ -279,7 +304,7 @@ public class BluetoothConnectionManager
             return false;
         }
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         if (!await new BluetoothConnectSpsCommand(connectionHandle).ExecuteAsync(_controller, cancellationToken))
@@ -299,7 +324,7 @@ public class BluetoothConnectionManager
             return false;
         }
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
 
@@ -314,10 +339,10 @@ public class BluetoothConnectionManager
     public async Task<bool> DisconnectAclAsync(BluetoothConnection connection,
         CancellationToken cancellationToken = default)
     {
-        if (!_activeConnections.TryGetValue(connection, out var cts))
+        if (!TryGetActive(connection, out var cts))
             return false;
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         if (!await new BluetoothDisconnectAclCommand(connectionHandle).ExecuteAsync(_controller, cancellationToken))
@@ -330,7 +355,9 @@ public class BluetoothConnectionManager
 
     public async Task DisconnectAllAclAsync(CancellationToken cancellationToken = default)
     {
-        foreach (var connection in _activeConnections.Keys.ToList())
+        List<BluetoothConnection> connections;
+        lock (_sync) connections = _activeConnections.Keys.ToList();
+        foreach (var connection in connections)
         {
             await DisconnectAclAsync(connection, cancellationToken);
         }
@@ -362,7 +389,7 @@ public class BluetoothConnectionManager
             return false;
         }
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         try
@@ -469,7 +496,7 @@ public class BluetoothConnectionManager
         if (!_controller.IsOpen)
             return false;
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         bool result = false;
@@ -536,9 +563,8 @@ public class BluetoothConnectionManager
         int length = int.Parse(dataParts[1]);
 
         // Find the matching connection
-        if (_connectionHandles.Any(kv => kv.Value == connectionHandle))
+        if (FindConnection(connectionHandle) is { } connection)
         {
-            var connection = _connectionHandles.First(kv => kv.Value == connectionHandle).Key;
 
             // Fire off read command
             Task.Run(async () =>
@@ -558,10 +584,10 @@ public class BluetoothConnectionManager
 
     private void HandleIncomingConnectionStringData(string message)
     {
-        var parts = message.Split(':');
+        var parts = message.Split(':', 2);
         if (parts.Length < 2) return;
 
-        var dataParts = parts[1].Split(',');
+        var dataParts = parts[1].Split(',', 2);
         if (dataParts.Length < 2) return;
         // Parse socket handle and data
         int socketHandle = int.Parse(dataParts[0]);
@@ -570,9 +596,8 @@ public class BluetoothConnectionManager
 
 
         // Find the matching connection
-        if (_connectionHandles.Any(kv => kv.Value == socketHandle))
+        if (FindConnection(socketHandle) is { } connection)
         {
-            BluetoothConnection connection = _connectionHandles.First(kv => kv.Value == socketHandle).Key;
 
             if (data != null)
             {
@@ -591,7 +616,8 @@ public class BluetoothConnectionManager
 
             int connectionHandle = int.Parse(parts[1]);
 
-            var entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
+            KeyValuePair<BluetoothConnection, int> entry;
+            lock (_sync) entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
             if (entry.Key != null)
             {
                 var connection = entry.Key;
@@ -620,7 +646,8 @@ public class BluetoothConnectionManager
 
             int connectionHandle = int.Parse(parts[1]);
 
-            var entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
+            KeyValuePair<BluetoothConnection, int> entry;
+            lock (_sync) entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
             if (entry.Key != null)
             {
                 var connection = entry.Key;
@@ -808,10 +835,10 @@ public class BluetoothConnectionManager
     public async Task<bool> WriteStringToConnectionAsync(BluetoothConnection connection, string data,
         CancellationToken cancellationToken = default)
     {
-        if (!_activeConnections.TryGetValue(connection, out var cts))
+        if (!TryGetActive(connection, out var cts))
             return false;
 
-        if (!_connectionHandles.TryGetValue(connection, out int connectionHandle))
+        if (!TryGetHandle(connection, out int connectionHandle))
             return false;
 
         if (!await new BluetoothConnectionWriteStringCommand(connectionHandle, data, connection)
