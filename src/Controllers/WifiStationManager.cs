@@ -102,15 +102,7 @@ namespace scenter2.Controllers
             {
                 App.DispatcherQueue?.TryEnqueue(async () =>
                 {
-                    var conn = new WifiConnection
-                    {
-                        IsConnected = true
-                    };
-                    CurrentConnection = conn;
-
                     await LoadProductConfigurationAsync();
-
-                    WifiConnected?.Invoke(CurrentConnection);
                 });
             }
         }
