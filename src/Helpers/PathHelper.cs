@@ -11,7 +11,7 @@ namespace scenter2.Helpers
             var fileNameOnly = Path.GetFileName(fullPath);
 
             if (fileNameOnly.Length > len)
-                return fileNameOnly.Substring(0, 17) + "...";
+                return fileNameOnly.Substring(0, len) + "...";
 
             return fileNameOnly;
         }
