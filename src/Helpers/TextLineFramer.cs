@@ -9,6 +9,7 @@ namespace scenter2.Helpers
         private readonly StringBuilder _pending = new StringBuilder();
         private readonly System.Text.Decoder _decoder;
         private readonly char[] _charBuf = new char[8 * 1024];
+        private bool _skipLf;
 
         public TextLineFramer(System.Text.Encoding? encoding = null)
             => _decoder = (encoding ?? new System.Text.UTF8Encoding(encoderShouldEmitUTF8Identifier: false, throwOnInvalidBytes: false)).GetDecoder();
@@ -51,6 +52,11 @@ namespace scenter2.Helpers
             int start = 0;
             int i = 0;
             int len = _pending.Length;
+
+            // A CR that ended the previous chunk was already emitted; its LF belongs to it.
+            if (_skipLf && Mode == LineBreakMode.Auto && _pending[0] == '\n')
+                start = i = 1;
+            _skipLf = false;
 
             // Scan left→right for terminators
             while (i < len)
@@ -116,6 +122,7 @@ namespace scenter2.Helpers
                     }
 
                     // Standalone CR
+                    _skipLf = i + 1 == len;
                     Emit(start, i, onLine);
                     start = i = i + 1;
                     continue;

@@ -10,13 +10,13 @@ public class TextLineFramerTests
     {
         var framer = new TextLineFramer();
         var lines = new List<string>();
-        var bytes = Encoding.UTF8.GetBytes("[12:00:00.123][I][BLE] größe\r\nsecond\nthird\rpart");
+        var bytes = Encoding.UTF8.GetBytes("[12:00:00.123][I][BT] größe\r\nsecond\nthird\rpart");
 
-        // Feed in 3-byte chunks so terminators and the two-byte 'ö'/'ß' are split between reads.
+        // Feed in 3-byte chunks so a CRLF pair and the two-byte 'ß' are split between reads.
         for (int i = 0; i < bytes.Length; i += 3)
             framer.Feed(bytes.AsSpan(i, Math.Min(3, bytes.Length - i)), lines.Add);
         framer.Flush(lines.Add);
 
-        Assert.Equal(new[] { "[12:00:00.123][I][BLE] größe", "second", "third", "part" }, lines);
+        Assert.Equal(new[] { "[12:00:00.123][I][BT] größe", "second", "third", "part" }, lines);
     }
 }
