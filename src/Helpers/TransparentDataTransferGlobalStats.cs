@@ -20,10 +20,13 @@ namespace scenter2.Helpers
         public string RegisterParticipant()
         {
             var uniqueId = Guid.NewGuid().ToString();
-            if (_stats.Count == 2)
-                throw new Exception("Two participands already registered");
+            lock (_lock)
+            {
+                if (_stats.Count == 2)
+                    throw new Exception("Two participands already registered");
 
-            _stats.Add(uniqueId, new TransferStats());
+                _stats.Add(uniqueId, new TransferStats());
+            }
 
             return uniqueId;
         }
