@@ -165,6 +165,7 @@ namespace scenter2.Services
                 _port.DiscardOutBuffer();
 
                 // Optional: release HW lines briefly so module can settle on command boundary
+                _port.Handshake = Handshake.None;
                 _port.DtrEnable = false;
                 _port.RtsEnable = false;
 
@@ -182,7 +183,7 @@ namespace scenter2.Services
 
                 // 4) Assert lines again to wake the port
                 _port.DtrEnable = true;
-                _port.RtsEnable = flowControl;
+                if (_port.Handshake == Handshake.None) _port.RtsEnable = flowControl;
 
                 // 6) Wake the module & verify communications with robust retries
                 if (!await TryPingAtAsync("AT", attempts: 6, delayMs: 120))
@@ -415,7 +416,8 @@ namespace scenter2.Services
                 }
                 catch
                 {
-                    IsOpen = false;
+                    if (token.IsCancellationRequested) IsOpen = false;
+                    else ClosePort();
                     break;
                 }
             }
@@ -596,7 +598,7 @@ namespace scenter2.Services
                     }
                     else
                     {
-                        _lineAvailable.WaitOne(50);
+                        await Task.Run(() => _lineAvailable.WaitOne(50)).ConfigureAwait(false);
                     }
                 }
 
