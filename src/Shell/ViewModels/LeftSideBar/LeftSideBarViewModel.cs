@@ -58,9 +58,7 @@ public partial class LeftSideBarViewModel : ObservableObject {
     }
 
     private void Products_CollectionChanged(object? sender, NotifyCollectionChangedEventArgs e) {
-        Products.CollectionChanged -= Products_CollectionChanged;
         updateProductMenuItems();
-        Products.CollectionChanged += Products_CollectionChanged;
     }
 
     [RelayCommand]
