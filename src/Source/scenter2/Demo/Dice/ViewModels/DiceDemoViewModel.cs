@@ -75,14 +75,14 @@ namespace scenter2.Demo.Dice.ViewModels
         private async Task StartBackgroundDiscovery()
         {
             var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(enable: true, enableUrcs: true);
-            await cmd.ExecuteAsync(_product!.Controller);
+            if (_product != null) await cmd.ExecuteAsync(_product.Controller);
         }
 
         [RelayCommand]
         private async Task StopBackgroundDiscovery()
         {
             var cmd = new BluetoothSetBackgroundDiscoveryModeCommand(enable: false);
-            await cmd.ExecuteAsync(_product!.Controller);
+            if (_product != null) await cmd.ExecuteAsync(_product.Controller);
         }
 
         [RelayCommand]
