@@ -188,6 +188,7 @@ public sealed partial class BluetoothConnectWizardViewModel : ObservableObject, 
   {
     if (_connsNcc != null)
       _connsNcc.CollectionChanged -= OnConnectionsChanged;
+    (CurrentStep as IDisposable)?.Dispose();
   }
 
   #endregion

@@ -101,6 +101,7 @@ public partial class WifiConnectWizardViewModel : ObservableObject, IDisposable
   public void Dispose()
   {
     Feature.PropertyChanged -= OnFeatureChanged;
+    (CurrentStep as IDisposable)?.Dispose();
   }
 }
 
@@ -253,6 +254,10 @@ public sealed partial class WifiConnectConnectedStepViewModel : ObservableObject
   private void RaiseAll()
   {
     OnPropertyChanged(nameof(IsConnected));
+    OnPropertyChanged(nameof(Ssid));
+    OnPropertyChanged(nameof(Bssid));
+    OnPropertyChanged(nameof(Rssi));
+    OnPropertyChanged(nameof(Channel));
     OnPropertyChanged(nameof(IpAddress));
     OnPropertyChanged(nameof(AuthenticationSuites));
     OnPropertyChanged(nameof(UnicastCiphers));
