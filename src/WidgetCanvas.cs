@@ -76,6 +76,18 @@ public partial class WidgetCanvas : Canvas
                 RemoveWidget(oldItem); 
             }
         }
+        else if (e.Action == NotifyCollectionChangedAction.Replace)
+        {
+            foreach (WidgetBaseViewModel oldItem in e.OldItems)
+            {
+                RemoveWidget(oldItem);
+            }
+
+            foreach (WidgetBaseViewModel newItem in e.NewItems)
+            {
+                AddWidget(newItem);
+            }
+        }
         else if (e.Action == NotifyCollectionChangedAction.Reset)
         {
             Children.Clear();
