@@ -35,7 +35,7 @@ public class BluetoothCreateGattLocalDescriptorCommand : IProductCommand<int>
     public async Task<int> ExecuteAsync(ProductController controller, CancellationToken cancellationToken = default)
     {
         //AT + UBTGD =
-        string converted = System.BitConverter.ToString(this._defaultValue);
+        string converted = System.BitConverter.ToString(this._defaultValue).Replace("-", "");
         var lines = await controller.SendCommandAsync($"AT+UBTGD={_uuid},{(int)_securityRead},{(int)_securityWrite},{converted},{_maxLength}");
         foreach (var line in lines)
         {
