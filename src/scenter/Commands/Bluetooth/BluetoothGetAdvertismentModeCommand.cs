@@ -35,7 +35,7 @@ public class BluetoothGetAdvertismentModeCommand : IProductCommand<BluetoothGetA
         if (payload.Length < 2) 
             return null;
 
-        var modeStr = payload[1].Split(",");
+        var modeStr = payload[1].Split(",", 3);
         if (modeStr.Length < 3)
             return null; // Ensure there are enough parameters
         if (!int.TryParse(modeStr[0], out int mode1))
