@@ -198,7 +198,7 @@ public sealed partial class SimulatedModule
         {
             int handle = c.Int(0), start = c.Int(1), end = c.Int(2);
             foreach (var ch in Link(handle).Peer.Characteristics.Where(ch => ch.Attr >= start && ch.Attr <= end))
-                Send($"+UBTGSCD:{handle},{ch.Attr},{ch.Props},{ch.Value},{ch.Uuid}");
+                Send($"+UBTGSCD:{handle},{ch.Attr},{ch.Props},0,{ch.Value},{ch.Uuid}");   // six fields, as the app's sample; it skips the fourth
         };
         Commands["+UBTGCDD"] = c =>
         {

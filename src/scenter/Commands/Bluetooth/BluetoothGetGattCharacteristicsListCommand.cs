@@ -41,15 +41,15 @@ public class BluetoothGetGattCharacteristicsListCommand : IProductCommand<List<B
             return false;
 
         var data = payload[1].Split(",");
-        if (data.Length < 5)
+        if (data.Length < 6)
             return false;
 
         result.Add(new BluetoothGattCharacteristic
         {
             AttrHandle = int.Parse(data[1]),
             Properties = data[2],
-            ValueHandle = int.Parse(data[3]),
-            Uuid = data[4],
+            ValueHandle = int.Parse(data[4]),
+            Uuid = data[5],
         });
 
         return true;
