@@ -70,7 +70,12 @@ public sealed partial class CommunicationLogFeature : ProductFeatureBase, IDispo
         _dispatcher.Enqueue(() =>
         {
             InsertSorted(line);
-            DisplayText = _buffer.ToString();
+            string text;
+            lock (_gate)
+            {
+                text = _buffer.ToString();
+            }
+            DisplayText = text;
         });
     }
 
