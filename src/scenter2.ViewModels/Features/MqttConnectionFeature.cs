@@ -74,14 +74,20 @@ public sealed class MqttConnectionFeature : ProductFeatureBase, IDisposable
 
     private void OnDataReceived(MqttTopic topic, MqttMessage message)
     {
-        if (_sessions.TryGetValue(topic, out var session))
-            session.AppendIncoming(message);
+        _dispatcher.Enqueue(() =>
+        {
+            if (_sessions.TryGetValue(topic, out var session))
+                session.AppendIncoming(message);
+        });
     }
 
     private void OnDataSent(MqttTopic topic, string payload)
     {
-        if (_sessions.TryGetValue(topic, out var session))
-            session.AppendOutgoing(payload);
+        _dispatcher.Enqueue(() =>
+        {
+            if (_sessions.TryGetValue(topic, out var session))
+                session.AppendOutgoing(payload);
+        });
     }
 
     private void OnMqttConnected(MqttConnection conn)
