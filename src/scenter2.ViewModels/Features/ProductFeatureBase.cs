@@ -51,7 +51,7 @@ public abstract partial class ProductFeatureBase : ObservableObject, IProductFea
         
         try
         {
-            await work(Token).ConfigureAwait(false);
+            await work(Token);
         }
         catch (OperationCanceledException)
         {
