@@ -40,7 +40,7 @@ public class SocketGetConnectionListCommand : IProductCommand<List<BluetoothConn
         {
             Status = int.Parse(values[0]),
             Handle = int.Parse(values[1]),
-            Protocol = int.Parse(values[0]),
+            Protocol = int.Parse(values[2]),
         });
 
         return true;
