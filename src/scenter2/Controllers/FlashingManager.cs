@@ -179,10 +179,10 @@ namespace scenter2.Controllers
                             onReacquired: async () =>
                             {
                                 // reopen TX shim with same owner
-                                await ((LeasedSerialPortShim)_scmPortShim).AcquireAsync(ownerProduct, PortMode.CommandMode, ct);
+                                await ((LeasedSerialPortShim)_scmPortShim).AcquireAsync(ownerProduct, PortMode.CommandMode, CancellationToken.None);
                                 await _scm.ResumeAsync();
                             },
-                            ct: ct);
+                            ct: CancellationToken.None);
                     }
                     catch { }
                 }
