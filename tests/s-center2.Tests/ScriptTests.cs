@@ -31,7 +31,7 @@ public class ScriptTests : IDisposable
             WAIT 100
             IF mode == slow GOTO slow
             AT+GMR
-            IF mode == quick GOTO done
+            IF mode == quick GOTO Done
             :slow
             AT+GSN
             :done

@@ -86,7 +86,7 @@ public sealed class IfGotoInstruction : IScriptInstruction
 public sealed class ScriptContext
 {
     public ISerialCommandManager SerialManager { get; }
-    public Dictionary<string, int> Labels { get; } = new();
+    public Dictionary<string, int> Labels { get; } = new(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<string, string> _vars = new();
     public int InstructionPointer { get; set; }
     public string? LastError { get; set; }
@@ -130,9 +130,9 @@ public sealed class ScriptExecutor
         _ip = 0;
         while (_ip < _lines.Count)
         {
-            _context.InstructionPointer = _ip;
             ct.ThrowIfCancellationRequested();
             while (IsPaused) { await Task.Delay(50, ct); }
+            _context.InstructionPointer = _ip;
 
             var line = _lines[_ip];
             if (line.Instruction is null || line.IsLabel)
