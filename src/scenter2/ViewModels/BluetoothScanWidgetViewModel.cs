@@ -77,8 +77,27 @@ namespace scenter2.ViewModels
 
         private void OnResultsChanged(object s, NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == NotifyCollectionChangedAction.Add && e.NewItems != null && (e.NewStartingIndex < 0 || e.NewStartingIndex == Items.Count))
+            {
+                string q = (SearchText ?? "").Trim();
+                foreach (Models.BluetoothDevice dev in e.NewItems)
+                {
+                    BluetoothScanItemViewModel item = new BluetoothScanItemViewModel(dev, base.Product, _wizardFactory);
+                    Items.Add(item);
+                    if (MatchesFilter(item, q))
+                    {
+                        FilteredItems.Add(item);
+                    }
+                }
+                return;
+            }
             RebuildItems();
             ApplyFilter();
+        }
+
+        private static bool MatchesFilter(BluetoothScanItemViewModel i, string q)
+        {
+            return q.Length == 0 || (i.Device.Name?.Contains(q, StringComparison.OrdinalIgnoreCase) ?? false) || (i.Device.Address?.Contains(q, StringComparison.OrdinalIgnoreCase) ?? false);
         }
 
         private void RebuildItems()
