@@ -54,7 +54,7 @@ namespace scenter2.Commands
 		/// <inheritdoc cref="IProductCommand{T}.ExecuteAsync(ProductController)"/>
 		public async Task<CreateGattLocalCharacteristicResult> ExecuteAsync(ProductController controller, CancellationToken cancellationToken = default)
 		{
-			var valueStr = BitConverter.ToString(_defaultValue);
+			var valueStr = BitConverter.ToString(_defaultValue).Replace("-", string.Empty);
 
 			var propertiesStr = GattUuidHelper.ToHexString(_properties);
 			var lines = await controller.SendCommandAsync(
