@@ -82,8 +82,15 @@ namespace scenter2.Coms
 		private async void OnUpdated(DeviceWatcher sender, DeviceInformationUpdate update)
 		{
             // In case metadata changes (new friendly name, new properties present on second pass)
-            var info = await DeviceInformation.CreateFromIdAsync(update.Id, new[] { PortNameKey });
-			await AddOrUpdateAsync(info);
+			try
+			{
+				var info = await DeviceInformation.CreateFromIdAsync(update.Id, new[] { PortNameKey });
+				await AddOrUpdateAsync(info);
+			}
+			catch
+			{
+				// happens briefly during removal/invalid instance — Removed handles cleanup
+			}
 		}
 
 		private void OnRemoved(DeviceWatcher sender, DeviceInformationUpdate update)
