@@ -104,8 +104,9 @@ namespace scenter2.ViewModels
 
                     if (File.Exists(full))
                     {
-                        await Launcher.LaunchUriAsync(new Uri(full));
-                        return;
+                        var file = await Windows.Storage.StorageFile.GetFileFromPathAsync(full);
+                        if (await Launcher.LaunchFileAsync(file))
+                            return;
                     }
                 }
                 catch
