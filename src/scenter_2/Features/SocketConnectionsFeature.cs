@@ -329,14 +329,20 @@ public sealed class SocketConnectionsFeature : ProductFeatureBase, IDisposable
     private void OnDataReceived(SocketConnection conn, string data)
     {
         // Route into the correct per-session log (no reflection)
-        if (_sessions.TryGetValue(conn, out var s))
-            s.AppendIncoming(data);
+        _dispatcher.Enqueue(() =>
+        {
+            if (_sessions.TryGetValue(conn, out var s))
+                s.AppendIncoming(data);
+        });
     }
 
     private void OnDataSent(SocketConnection conn, string data)
     {
-        if (_sessions.TryGetValue(conn, out var s))
-            s.AppendOutgoing(data);
+        _dispatcher.Enqueue(() =>
+        {
+            if (_sessions.TryGetValue(conn, out var s))
+                s.AppendOutgoing(data);
+        });
     }
 
     private SocketConnectionSession GetOrCreate(SocketConnection conn, int handle)
