@@ -143,7 +143,7 @@ namespace scenter2.Controllers
                     if (intervalWatch.ElapsedMilliseconds >= _reportIntervalMs)
                     {
                         _ongoingTransferStats.AverageSendSpeed = (8.0 * totalBytesSent) / overallWatch.Elapsed.TotalSeconds;
-                        _ongoingTransferStats.CurrentSendSpeed = bytesThisInterval / intervalWatch.Elapsed.TotalSeconds;
+                        _ongoingTransferStats.CurrentSendSpeed = (8.0 * bytesThisInterval) / intervalWatch.Elapsed.TotalSeconds;
 
                         StatsReported?.Invoke(_ongoingTransferStats.Clone());
                         intervalWatch.Restart();
