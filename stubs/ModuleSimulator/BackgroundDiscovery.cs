@@ -1,4 +1,4 @@
-// Module stand-in: Bluetooth background discovery (AT+UBTBGD, job 29). AT+UBTBGD=1,1 turns it on with events,
+// Module stand-in: Bluetooth background discovery (AT+UBTBGD). AT+UBTBGD=1,1 turns it on with events,
 // AT+UBTBGD=0 off. While on, each advertising peer below is heard about ten times a second as
 // +UEBTBGD:<addr>,<rssi>,"<name>",<atype>,<hex>. One peer is a die: its manufacturer data (AD type 0xFF) carries
 // [company lo][company hi], then roll, pitch and yaw as int16 little-endian centi-degrees from DiceOrientation.

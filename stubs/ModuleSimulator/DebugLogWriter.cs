@@ -1,6 +1,6 @@
 // Module stand-in: the module's debug-log UART, a second serial port apart from the AT port. After one
 // unstructured boot line it writes what the module does (each command received, each line sent, UART restarts)
-// as lines of the form [HH:mm:ss.fff][I|D|W|E][CATEGORY] text, which the app's Debug Log widget reads (job 12).
+// as lines of the form [HH:mm:ss.fff][I|D|W|E][CATEGORY] text, which the app's Debug Log widget reads.
 using System.IO.Ports;
 using System.Text;
 

@@ -1,6 +1,6 @@
 // Stand-in for the u-calnetra module (NORA-W36 / NORA-B26); it is not the module's firmware.
 // It opens a serial port and answers AT commands from its own state, by the line rules the app imposes
-// (reports/jobs.md §3.1): every line ends with CRLF, a command ends with OK or ERROR / ERROR:<n>, and URCs
+// : every line ends with CRLF, a command ends with OK or ERROR / ERROR:<n>, and URCs
 // follow their command. Each command group lives in a partial file and adds its handlers to Commands.
 using System.IO.Ports;
 using System.Text;

@@ -1,6 +1,6 @@
 // Module stand-in: the socket group (AT+USOCR, +USOC, +USOL, +USOWS, +USORS, +USOCL, +USOST?, +USOPA) on real
 // System.Net.Sockets sockets, and socket links (type 1) for transparent mode. Field orders follow the app's
-// parsers (reports/jobs.md §3.5): +UESOIC:<listen>,<ip>,<new> and +USOST:<status>,<handle>,<protocol>.
+// parsers: +UESOIC:<listen>,<ip>,<new> and +USOST:<status>,<handle>,<protocol>.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;

@@ -6,7 +6,7 @@ using scenter2.Models;
 
 namespace scenter2.Tests;
 
-/// <summary>Jobs 13-19: Bluetooth scan, connect, SPS, transparent mode, GATT client and server, configuration —
+/// <summary>Bluetooth scan, connect, SPS, transparent mode, GATT client and server, configuration —
 /// through ProductController's BluetoothConnectionManager against the module stand-in.</summary>
 public class BluetoothTests : IDisposable
 {

@@ -3,7 +3,7 @@ using scenter2.Exceptions;
 
 namespace scenter2.Tests;
 
-/// <summary>Jobs 3-7: connect, disconnect, baud rate, COM port, reset — against the module stand-in.</summary>
+/// <summary>Connect, disconnect, baud rate, COM port, reset — against the module stand-in.</summary>
 public class ConnectionTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

@@ -10,7 +10,7 @@ using scenter2.ViewModels;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 12: the module's debug log on a second port, read by RawSerialSession and parsed as the widget does.</summary>
+/// <summary>The module's debug log on a second port, read by RawSerialSession and parsed as the widget does.</summary>
 public class DebugLogTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

@@ -7,7 +7,7 @@ using scenter2.Demo.Dice.ViewModels;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 29: background discovery on the module stand-in, and the dice demo's advertisement parser.</summary>
+/// <summary>Background discovery on the module stand-in, and the dice demo's advertisement parser.</summary>
 public class DiceDemoTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

@@ -8,7 +8,7 @@ using scenter2.Helpers;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 27 (flash a local file) and the XMODEM rules the flash rests on, against the module stand-in.</summary>
+/// <summary>Flashing a local file, and the XMODEM rules the flash rests on, against the module stand-in.</summary>
 public class FirmwareFlashTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

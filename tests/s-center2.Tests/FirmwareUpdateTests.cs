@@ -7,7 +7,7 @@ using scenter2.Models.Github;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 26: check the releases on the GitHub stand-in, download and unzip the asset, flash it over XMODEM.</summary>
+/// <summary>Check the releases on the GitHub stand-in, download and unzip the asset, flash it over XMODEM.</summary>
 public class FirmwareUpdateTests : IAsyncLifetime
 {
     private readonly ModuleFixture _f = new();

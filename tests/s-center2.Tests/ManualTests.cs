@@ -5,7 +5,7 @@ using scenter2.Features;
 
 namespace scenter2.Tests;
 
-/// <summary>Jobs 10 and 11: the shipped AT manual and error catalog, loaded from the output's Assets folder.</summary>
+/// <summary>The shipped AT manual and error catalog, loaded from the output's Assets folder.</summary>
 public class ManualTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

@@ -7,7 +7,7 @@ using scenter2.Models;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 25: MQTT through MqttConnectionManager, with the module stand-in as a client of a broker on 127.0.0.1.</summary>
+/// <summary>MQTT through MqttConnectionManager, with the module stand-in as a client of a broker on 127.0.0.1.</summary>
 public class MqttTests : IAsyncLifetime
 {
     private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(5);

@@ -4,7 +4,7 @@ using scenter2.ViewModels;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 28: scripts run on the product's serial line, joined as WidgetVmFactory joins them.</summary>
+/// <summary>Scripts run on the product's serial line, joined as WidgetVmFactory joins them.</summary>
 public class ScriptTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

@@ -9,7 +9,7 @@ using scenter2.Models;
 
 namespace scenter2.Tests;
 
-/// <summary>Job 23: socket connections through SocketConnectionManager, against the module stand-in and peers on 127.0.0.1.</summary>
+/// <summary>Socket connections through SocketConnectionManager, against the module stand-in and peers on 127.0.0.1.</summary>
 public class SocketTests : IDisposable
 {
     internal static readonly TimeSpan Timeout = TimeSpan.FromSeconds(5);
@@ -158,7 +158,7 @@ public class SocketTests : IDisposable
     }
 }
 
-/// <summary>Job 24: socket transparent mode and the data pump (each exit spends the ~7 s of guard times).</summary>
+/// <summary>Socket transparent mode and the data pump (each exit spends the ~7 s of guard times).</summary>
 public class SocketTransparentModeTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

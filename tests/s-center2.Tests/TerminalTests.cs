@@ -4,7 +4,7 @@ using scenter2.ViewModels;
 
 namespace scenter2.Tests;
 
-/// <summary>Jobs 8, 9 and 11: terminal, user commands, error codes — against the module stand-in.</summary>
+/// <summary>Terminal, user commands, error codes — against the module stand-in.</summary>
 public class TerminalTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

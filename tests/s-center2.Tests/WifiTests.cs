@@ -3,7 +3,7 @@ using scenter2.Models;
 
 namespace scenter2.Tests;
 
-/// <summary>Jobs 20-22: Wi-Fi scan, station connect/status/disconnect, access point — against the module stand-in.</summary>
+/// <summary>Wi-Fi scan, station connect/status/disconnect, access point — against the module stand-in.</summary>
 public class WifiTests : IDisposable
 {
     private readonly ModuleFixture _f = new();

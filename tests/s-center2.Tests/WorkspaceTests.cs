@@ -27,7 +27,7 @@ static class TempAppData
 
 public class WorkspaceTests
 {
-    // the part of App.ConfigureServices that jobs 1 and 2 run on
+    // the part of App.ConfigureServices that workspaces and products run on
     static ServiceProvider Services() => new ServiceCollection()
         .AddSingleton<IMessenger>(WeakReferenceMessenger.Default)
         .AddSingleton<HelpService>()
@@ -53,7 +53,7 @@ public class WorkspaceTests
         throw new TimeoutException("workspaces.json never held " + string.Join(", ", labels));
     }
 
-    // Job 1. The navigation at the end of AddWorkspace/DeleteWorkspace goes through App.Messenger, which only the
+    // The navigation at the end of AddWorkspace/DeleteWorkspace goes through App.Messenger, which only the
     // running App has; everything before it (list, label, selection, autosave) runs here.
     [Fact]
     public async Task Workspaces_are_seeded_created_restored_and_deleted_through_the_saved_file()
@@ -90,7 +90,7 @@ public class WorkspaceTests
         }
     }
 
-    // Job 2's product as WorkspaceMapper.ToDto writes it: serial settings, capabilities, widgets, user commands.
+    // A product as WorkspaceMapper.ToDto writes it: serial settings, capabilities, widgets, user commands.
     [Fact]
     public async Task A_workspace_with_a_product_its_widgets_and_user_commands_loads_back_as_saved()
     {
@@ -121,7 +121,6 @@ public class WorkspaceTests
         Assert.Equal(JsonSerializer.Serialize(saved), JsonSerializer.Serialize(loaded));
     }
 
-    // Job 30
     [Fact]
     public async Task Settings_load_back_as_saved()
     {
@@ -143,7 +142,7 @@ public class WorkspaceTests
         Assert.Equal(Values(saved), Values(loaded));
     }
 
-    // §1.9: a notice reaches the snackbar with its action; a repeat within 30 s is dropped unless it is an error
+    // A notice reaches the snackbar with its action; a repeat within 30 s is dropped unless it is an error
     [Fact]
     public void Notices_reach_the_snackbar_and_repeats_are_dropped_except_errors()
     {
