@@ -616,12 +616,9 @@ public class BluetoothConnectionManager
 
             int connectionHandle = int.Parse(parts[1]);
 
-            KeyValuePair<BluetoothConnection, int> entry;
-            lock (_sync) entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
-            if (entry.Key != null)
+            var connection = FindConnection(connectionHandle);
+            if (connection != null)
             {
-                var connection = entry.Key;
-
                 OnUiThread(() =>
                 {
                     connection.IsSpsConnected = false;
@@ -646,12 +643,9 @@ public class BluetoothConnectionManager
 
             int connectionHandle = int.Parse(parts[1]);
 
-            KeyValuePair<BluetoothConnection, int> entry;
-            lock (_sync) entry = _connectionHandles.FirstOrDefault(kv => kv.Value == connectionHandle);
-            if (entry.Key != null)
+            var connection = FindConnection(connectionHandle);
+            if (connection != null)
             {
-                var connection = entry.Key;
-
                 OnUiThread(() =>
                 {
                     connection.IsSpsConnected = true;
