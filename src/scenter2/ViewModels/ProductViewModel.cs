@@ -290,8 +290,10 @@ public partial class ProductViewModel : ObservableRecipient, IDisposable
         // Flash
         int current = _product.BaudRate;
         int flash = Math.Max(current, 115200);
-        var startup = _controller.WaitForEventAsync("+STARTUP", TimeSpan.FromSeconds(30));
+        using var flashDone = new CancellationTokenSource();
+        var startup = _controller.WaitForEventAsync("+STARTUP", Timeout.InfiniteTimeSpan, flashDone.Token);
         await FlashAsync(local.BinaryPath, current, flash);
+        flashDone.CancelAfter(TimeSpan.FromSeconds(30));   // the 30 s run from the last block, not from the start
 
         // Post-flash refresh
         if (Flasher.FlashingState == FlashingState.Completed)

@@ -174,11 +174,13 @@ namespace scenter2.ViewModels
 
 
                 // Perform flash with the original YModem file
-                var startup = Product.Controller.WaitForEventAsync("+STARTUP", TimeSpan.FromSeconds(30));
+                using var flashDone = new CancellationTokenSource();
+                var startup = Product.Controller.WaitForEventAsync("+STARTUP", Timeout.InfiniteTimeSpan, flashDone.Token);
                 await Product.FlashAsync(
                     result.BinaryPath,
                     Product.BaudRate,
                     SelectedBaudRate);
+                flashDone.CancelAfter(TimeSpan.FromSeconds(30));   // the 30 s run from the last block, not from the start
 
                 if (Product.Flasher.FlashingState == FlashingState.Completed)
                 {
