@@ -17,6 +17,10 @@ public class ConnectionTests : IDisposable
 
         Assert.Equal(_f.Module.SoftwareVersion, await new GetSoftwareVersionCommand().ExecuteAsync(controller));
         Assert.Equal(_f.Module.SerialNumber, await new GetSerialInfoCommand().ExecuteAsync(controller));
+
+        var reply = controller.ReadBinaryAsync(4);                   // a binary read gets the reply's bytes as they come
+        await controller.Scm.SendTransparentRawAsync("AT\r"u8.ToArray());
+        Assert.Equal("OK\r\n"u8.ToArray(), await reply.WaitAsync(TimeSpan.FromSeconds(5)));
     }
 
     [Fact]

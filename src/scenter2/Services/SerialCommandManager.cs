@@ -32,6 +32,8 @@ namespace scenter2.Services
         private readonly List<byte> _transparentReceiveBuffer = new();
         private readonly Queue<string> _recentUrcs = new();
         private readonly object _urcLock = new();
+        private readonly object _binaryLock = new();
+        private List<byte>? _binaryReceived;   // set while ReadBinaryAsync waits: the read loop hands it the raw bytes
         private readonly List<(string Match, TaskCompletionSource Tcs)> _pendingUrcWaiters = new();
         private static readonly byte[] PlusSequence = Encoding.ASCII.GetBytes("+++");
         private int _linkTypeTransparentMode = -1;
@@ -383,6 +385,9 @@ namespace scenter2.Services
                     int read = _port.Read(buffer, 0, buffer.Length);
                     if (read <= 0) continue;
 
+                    lock (_binaryLock)
+                        if (_binaryReceived != null) { _binaryReceived.AddRange(buffer.Take(read)); continue; }
+
                     if (_isInTransparentMode)
                     {
                         HandleTransparentReceive(buffer, read);
@@ -678,16 +683,29 @@ namespace scenter2.Services
             byte[] buffer = new byte[byteCount];
             int bytesRead = 0;
             var sw = Stopwatch.StartNew();
+            var received = new List<byte>();
+            lock (_binaryLock) _binaryReceived = received;   // the read loop stays the port's only reader
 
             while (bytesRead < byteCount && sw.ElapsedMilliseconds < timeoutMs)
             {
-                int chunk = await _port.BaseStream.ReadAsync(buffer, bytesRead, byteCount - bytesRead);
+                int chunk;
+                lock (_binaryLock)
+                {
+                    chunk = Math.Min(received.Count, byteCount - bytesRead);
+                    received.CopyTo(0, buffer, bytesRead, chunk);
+                    received.RemoveRange(0, chunk);
+                }
                 if (chunk > 0)
                     bytesRead += chunk;
                 else
                     await Task.Delay(10);
             }
 
+            lock (_binaryLock)
+            {
+                _binaryReceived = null;
+                if (received.Count > 0) ProcessIncomingChunk(Encoding.UTF8.GetString(received.ToArray()));   // what follows the binary data is text again
+            }
             return buffer.Take(bytesRead).ToArray();
         }
 
