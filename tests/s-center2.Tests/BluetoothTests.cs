@@ -40,8 +40,8 @@ public class BluetoothTests : IDisposable
 
         Assert.True(await bt.ConnectSpsAsync(connection));
         await Until(() => connection.IsSpsConnected);                        // +UESPSC
-        Assert.True(await bt.WriteStringToConnectionAsync(connection, "hello, sps: 1"));
-        Assert.Equal("HELLO, SPS: 1", await received.Task.WaitAsync(Wait)); // +UESPSDA → AT+USPSRS
+        Assert.True(await bt.WriteStringToConnectionAsync(connection, "hello, \"sps\": 1"));
+        Assert.Equal("HELLO, \"SPS\": 1", await received.Task.WaitAsync(Wait)); // +UESPSDA → AT+USPSRS
 
         var gone = new TaskCompletionSource(Async);
         bt.DeviceAclDisconnected += (c, h) => gone.TrySetResult();

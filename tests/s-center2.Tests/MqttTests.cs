@@ -68,12 +68,12 @@ public class MqttTests : IAsyncLifetime
         // Publish from the module, as text and as binary (which carries quotes and commas as they are)
         var outTopic = new MqttTopic { Topic = "module/out" };
         mgr.AddTopic(outTopic);
-        await mgr.PublishToTopicAsync(outTopic, "hello broker");
-        Assert.Equal(("module/out", "hello broker"), await _onBroker.Reader.ReadAsync().AsTask().WaitAsync(Timeout));
+        await mgr.PublishToTopicAsync(outTopic, "hello \"broker\"");
+        Assert.Equal(("module/out", "hello \"broker\""), await _onBroker.Reader.ReadAsync().AsTask().WaitAsync(Timeout));
         outTopic.IsBinaryEnabled = true;
         await mgr.PublishToTopicAsync(outTopic, "say \"hi\", twice");
         Assert.Equal(("module/out", "say \"hi\", twice"), await _onBroker.Reader.ReadAsync().AsTask().WaitAsync(Timeout));
-        Assert.Equal(["hello broker", "say \"hi\", twice"], sent);
+        Assert.Equal(["hello \"broker\"", "say \"hi\", twice"], sent);
 
         // Unsubscribe: what follows on that topic no longer arrives, while a topic still subscribed does
         await mgr.UnsubscribeFromToTopicAsync(topic);

@@ -55,10 +55,10 @@ public class SocketTests : IDisposable
 
         await client.GetStream().WriteAsync("hi"u8.ToArray());
         Assert.Equal((conn, "hi"), await received.ReadAsync().AsTask().WaitAsync(Timeout));
-        Assert.True(await mgr.WriteStringToSocketAsync(conn, "back"));
-        var buffer = new byte[4];
+        Assert.True(await mgr.WriteStringToSocketAsync(conn, "\"back\""));
+        var buffer = new byte[6];
         await client.GetStream().ReadExactlyAsync(buffer).AsTask().WaitAsync(Timeout);
-        Assert.Equal("back", Encoding.UTF8.GetString(buffer));
+        Assert.Equal("\"back\"", Encoding.UTF8.GetString(buffer));
     }
 
     [Fact]

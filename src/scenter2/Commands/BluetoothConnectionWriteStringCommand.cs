@@ -1,3 +1,4 @@
+using scenter2.Helpers;
 using scenter2.Models;
 
 namespace scenter2.Commands
@@ -36,7 +37,7 @@ namespace scenter2.Commands
 				int chunkLength = Math.Min(remaining, maxChunkSize);
 				string chunk = _data.Substring(offset, chunkLength);
 
-				var command = $"AT+USPSWS={_connectionHandle},\"{chunk}\"";
+				var command = $"AT+USPSWS={_connectionHandle},\"{TextHelper.EscapeAtString(chunk)}\"";
 				var lines = await controller.SendCommandAsync(command, 5000);
 				var responseLine = lines.FirstOrDefault(line => line.StartsWith($"+USPSWS:{_connectionHandle}"));
 

@@ -19,7 +19,7 @@ public class MqttPublishStringToTopicCommand : IProductCommand<bool>
         int qos = 0;
         int retain = 0;
 
-        var lines = await controller.SendCommandAsync($"AT+UMQPS=0,{qos},{retain},\"{_topic.Topic}\",\"{_data}\"");
+        var lines = await controller.SendCommandAsync($"AT+UMQPS=0,{qos},{retain},\"{_topic.Topic}\",\"{TextHelper.EscapeAtString(_data)}\"");
 
         // first, check standard responses to see if an error occurred
         foreach (string line in lines)

@@ -1,3 +1,4 @@
+using scenter2.Helpers;
 using scenter2.Models;
 
 namespace scenter2.Commands;
@@ -26,7 +27,7 @@ public class SocketWriteStringCommand : IProductCommand<bool>
             int chunkLength = Math.Min(remaining, maxChunkSize);
             string chunk = _data.Substring(offset, chunkLength);
             
-            string command = $"AT+USOWS={_socketHandle},\"{chunk}\"";
+            string command = $"AT+USOWS={_socketHandle},\"{TextHelper.EscapeAtString(chunk)}\"";
             var lines = await controller.SendCommandAsync(command);
             
             // Look for the response that confirms the number of bytes written

@@ -33,6 +33,9 @@ namespace scenter2.Helpers
             return result.ToArray();
         }
 
+        /// <summary>Escapes \ and " so that the text stays one quoted AT string argument.</summary>
+        public static string EscapeAtString(string text) => text.Replace("\\", "\\\\").Replace("\"", "\\\"");
+
         public static bool TryParseHexString(string hex, out byte[] bytes)
         {
             bytes = null;
